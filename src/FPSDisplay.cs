@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// On-screen frame time and FPS readout, smoothed so the numbers do not flicker.
+/// </summary>
+public class FPSDisplay : MonoBehaviour
+{
+    float deltaTime;
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Exponential moving average: each frame moves the value 10% toward the newest frame time.
+        deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+    }
+
+    void OnGUI()
+    {
+        int w = Screen.width, h = Screen.height;
+
+        GUIStyle style = new GUIStyle();
+
+        // Label height and font size are 2% of screen height, e.g. 21 pixels on a 1080 pixel tall
+        // screen.
+        Rect rect = new Rect(0, 0, w, (h * 2) / 100);
+        style.alignment = TextAnchor.UpperLeft;
+        style.fontSize = (h * 2) / 100;
+        style.normal.textColor = new Color(0.0f, 0.0f, 0.5f, 1.0f);
+        float msec = deltaTime * 1000.0f;
+        float fps = 1.0f / deltaTime;
+        string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+        GUI.Label(rect, text, style);
+    }
+}
