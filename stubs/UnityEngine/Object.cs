@@ -95,6 +95,12 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T && !c.destroyed) return c as T;
             return null;
         }
+        public T[] GetComponents<T>() where T : class
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in components) if (c is T && !c.destroyed) list.Add(c as T);
+            return list.ToArray();
+        }
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;

@@ -1,0 +1,113 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>Plays typed commands through the engine stand-in's input and frame loop.</summary>
+public static class Host
+{
+    public const float Dt = 1f / 30f;
+
+    /// <summary>Runs one command; false on quit.</summary>
+    public static bool Run(string line)
+    {
+        string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return true;
+        string rest = line.Trim().Substring(w[0].Length).Trim();
+        switch (w[0])
+        {
+            case "click": Click(rest); break;
+            case "key": Engine.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), rest)); Engine.Step(Dt); break;
+            case "tap": Touch(TouchPhase.Began, Center); Engine.touches.Clear(); break;
+            case "swipe":
+                Vector2 end = Center + new Vector2(F(w[1]), F(w[2]));
+                Touch(TouchPhase.Began, Center); Touch(TouchPhase.Moved, end); Touch(TouchPhase.Ended, end);
+                Engine.touches.Clear();
+                break;
+            case "draw":
+                Vector2[] cells = new Vector2[w.Length - 1];
+                for (int i = 1; i < w.Length; i++) { string[] xy = w[i].Split(','); cells[i - 1] = new Vector2(F(xy[0]), F(xy[1])); }
+                Draw(cells);
+                break;
+            case "type": Engine.inputString = rest; Engine.Step(Dt); break;
+            case "wait": Wait(F(rest)); break;
+            case "show": Console.WriteLine(Show(rest)); break;
+            case "quit": return false;
+            default: Console.WriteLine("unknown command: " + w[0]); break;
+        }
+        return true;
+    }
+
+    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static Vector2 Center { get { return new Vector2(Screen.width / 2f, Screen.height / 2f); } }
+
+    public static void Wait(float seconds)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += Dt) Engine.Step(Dt);
+    }
+
+    static void Touch(TouchPhase phase, Vector2 position)
+    {
+        Engine.touches.Clear();
+        Engine.touches.Add(new Touch { phase = phase, position = position });
+        Engine.Step(Dt);
+    }
+
+    /// <summary>A UI button's onClick, else the mouse pressed and released on the object's screen point.</summary>
+    public static void Click(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        if (go == null) { Console.WriteLine("no active object named " + name); return; }
+        Button button = go.GetComponent<Button>();
+        if (button != null) { button.onClick.Invoke(); Engine.Step(Dt); return; }
+        Press(Camera.main.WorldToScreenPoint(go.transform.position));
+    }
+
+    static void Press(Vector3 screen)
+    {
+        Engine.mousePosition = screen;
+        Engine.mouseHeld = true;
+        Engine.Step(Dt);
+        Engine.mouseHeld = false;
+        Engine.Step(Dt);
+    }
+
+    /// <summary>A mouse drag across the cells of the grid that is open, then the release.</summary>
+    public static void Draw(params Vector2[] cells)
+    {
+        for (int i = 0; i < cells.Length; i++)
+        {
+            Engine.mousePosition = Scenes.CellCenter(cells[i]);
+            Engine.mouseHeld = true;
+            Engine.Step(Dt);
+        }
+        Engine.mouseHeld = false;
+        Engine.Step(Dt);
+    }
+
+    /// <summary>The object's active state and the values of its widgets and game state.</summary>
+    public static string Show(string name)
+    {
+        GameObject go = Engine.FindAny(name);
+        if (go == null) return name + ": none";
+        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive");
+        Text text = go.GetComponent<Text>();
+        if (text != null) s += ", text \"" + text.text + "\"" + (text.enabled ? "" : " (hidden)");
+        Image image = go.GetComponent<Image>();
+        if (image != null) s += ", image " + (image.enabled ? "shown" : "hidden") + " alpha " + image.color.a.ToString("0.##") + " fill " + image.fillAmount.ToString("0.###") + (image.sprite != null ? " sprite " + image.sprite.name : "");
+        CanvasGroup group = go.GetComponent<CanvasGroup>();
+        if (group != null) s += ", alpha " + group.alpha.ToString("0.##");
+        Canvas canvas = go.GetComponent<Canvas>();
+        if (canvas != null) s += ", canvas " + (canvas.enabled ? "on" : "off");
+        foreach (Component c in go.GetComponents<Component>())
+            if (c is MonoBehaviour)
+                foreach (string field in new[] { "TimeSeconds", "TimeStamp", "Score", "MonsterOn", "myMenace", "angry", "Type", "activeBool" })
+                {
+                    FieldInfo f = c.GetType().GetField(field);
+                    if (f != null) s += ", " + field + " " + f.GetValue(c);
+                }
+        if (go.GetComponent<BordelBar>() != null) s += ", BarAmount " + BordelBar.BarAmount.ToString("0.###");
+        return s;
+    }
+}
