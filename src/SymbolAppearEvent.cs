@@ -62,9 +62,10 @@ public class SymbolAppearEvent : EventTutorial
 
         if (animString && timer > printDelay)
         {
-            text.text += stringToDraw[index][indexString];
+            if (indexString < stringToDraw[index].Length)
+                text.text += stringToDraw[index][indexString];
             indexString++;
-            if (indexString == stringToDraw[index].Length)
+            if (indexString >= stringToDraw[index].Length)
             {
                 animString = false;
                 indexString = 0;

@@ -237,7 +237,9 @@ namespace UnityEngine
         }
         public Coroutine StartCoroutine(string method)
         {
-            return StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), method).Invoke(this, null));
+            // a method that is no coroutine simply runs
+            IEnumerator routine = Engine.FindMethod(GetType(), method).Invoke(this, null) as IEnumerator;
+            return routine == null ? null : StartCoroutine(routine);
         }
         public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == (object)this); }
         internal override void OnCloned() { awoken = started = false; }
