@@ -58,9 +58,19 @@ public static class Host
     public static void Click(string name)
     {
         GameObject go = GameObject.Find(name);
+        Rect gui;
+        if (go == null && GUI.buttons.TryGetValue(name, out gui)) { Press(new Vector3(gui.center.x, Screen.height - gui.center.y, 0)); return; }
         if (go == null) { Console.WriteLine("no active object named " + name); return; }
         Button button = go.GetComponent<Button>();
-        if (button != null) { button.onClick.Invoke(); Engine.Step(Dt); return; }
+        if (button != null)
+        {
+            // a canvas group that is not interactable blocks the buttons under it
+            for (Transform t = go.transform; t != null; t = t.parent)
+                if (t.GetComponent<CanvasGroup>() != null && !t.GetComponent<CanvasGroup>().interactable) { Console.WriteLine(name + " is not interactable"); return; }
+            button.onClick.Invoke();
+            Engine.Step(Dt);
+            return;
+        }
         Press(Camera.main.WorldToScreenPoint(go.transform.position));
     }
 

@@ -7,12 +7,16 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    /// <summary>Starts on the title; with the argument "recorder" or "debug", on the symbol
+    /// recorder or the debug helpers instead.</summary>
+    public static void Main(string[] args)
     {
         Scenes.Register();
-        Engine.LoadScene(0);
+        if (args.Length > 0 && args[0] == "recorder") Engine.Build(Scenes.Recorder);
+        else if (args.Length > 0 && args[0] == "debug") Engine.Build(Scenes.DebugHelpers);
+        else Engine.LoadScene(0);
         Engine.Step(Host.Dt);
-        Console.WriteLine("commands: click NAME, key NAME, tap, swipe DX DY, draw X,Y ..., type TEXT, wait SECONDS, show NAME, quit");
+        Console.WriteLine("commands: click NAME (or a GUI button's label), key NAME, tap, swipe DX DY, draw X,Y ..., type TEXT, wait SECONDS, show NAME, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -94,4 +94,43 @@ public static partial class Scenes
             manager.events.Add(step);
         }
     }
+
+    /// <summary>The symbol recorder: a grid to trace on, a name and Save (SymbolSaver).</summary>
+    public static void Recorder()
+    {
+        MainCamera(0, 0);
+        GameObject saverObject = Obj("SymbolSaver", null, 0.5f, 0.5f);
+        SymbolSaver saver = saverObject.AddComponent<SymbolSaver>();
+        saver.background = Engine.MakePrefab(Obj("CodeBackground"));
+        saver.background.AddComponent<GUITexture>();
+        saver.button = Engine.MakePrefab(Obj("SymbolButton"));
+        saver.button.AddComponent<GUITexture>();
+        saver.AreaSize = 300;
+        saver.ButtonSize = 60;
+        saver.NbButtonsPerLine = 3;
+        // the recorder keeps its cells to itself: they are made row by row
+        Grid = cell => Engine.FindAll("SymbolButton(Clone)")[(int)(cell.y * 3 + cell.x)];
+    }
+
+    /// <summary>The debug helpers: FPS readout, Cube, Monsters, MonsterState, MonsterQuack, isTouch.</summary>
+    public static void DebugHelpers()
+    {
+        MainCamera(0, 0);
+        Obj("FPS").AddComponent<FPSDisplay>();
+        GameObject bar = Obj("Bar");
+        bar.AddComponent<BordelBar>().enabled = false;
+        GameObject cube = Obj("Cube", null, -3, 0);
+        cube.AddComponent<Collider>();
+        cube.AddComponent<Cube>();
+        GameObject monster = Obj("Monster", null, 0, 2, tag: "Monster");
+        monster.AddComponent<Renderer>().material = Art2("monster");
+        monster.AddComponent<Monsters>();
+        monster.AddComponent<MonsterState>();
+        GameObject touch = Obj("TouchMe", null, 3, 0, tag: "Touchable");
+        touch.AddComponent<Collider>();
+        touch.AddComponent<isTouch>();
+        Button quack = UIButton("Quack", null, null);
+        quack.gameObject.AddComponent<AudioSource>().clip = Art<AudioClip>("quack");
+        quack.gameObject.AddComponent<MonsterQuack>();
+    }
 }

@@ -112,6 +112,22 @@ public class SymbolSaver : MonoBehaviour {
 	
 	
 	/// <summary>
+	/// The recorder's controls: the symbol's name, Save and Clear.
+	/// </summary>
+	void OnGUI()
+	{
+		symbolName = GUI.TextField(new Rect(10, 10, 200, 30), symbolName);
+		if(GUI.Button(new Rect(10, 50, 95, 30), "Save"))
+		{
+			SavePath();
+		}
+		if(GUI.Button(new Rect(115, 50, 95, 30), "Clear"))
+		{
+			Clear();
+		}
+	}
+
+	/// <summary>
 	/// Resets path and colours but not currentSelected, so the next drag continues from the last
 	/// cell.
 	/// </summary>

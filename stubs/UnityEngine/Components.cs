@@ -194,12 +194,26 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
     }
 
-    /// <summary>Immediate-mode GUI: labels are kept for the host to read; buttons answer the host's mouse.</summary>
+    /// <summary>
+    /// Immediate-mode GUI, in screen pixels from the top left: labels and buttons of the last pass
+    /// are kept for the host to read; a button answers a mouse press inside it, a text field the
+    /// host's typed text.
+    /// </summary>
     public static class GUI
     {
         public static readonly List<string> labels = new List<string>();
+        public static readonly Dictionary<string, Rect> buttons = new Dictionary<string, Rect>();
         public static void Label(Rect r, string text, GUIStyle style) { labels.Add(text); }
-        public static void Label(Rect r, string text) { labels.Add(text); }
+        public static bool Button(Rect r, string text)
+        {
+            buttons[text] = r;
+            return Engine.mouseDown && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+        }
+        public static string TextField(Rect r, string text)
+        {
+            foreach (char c in Input.inputString) text = c == '\b' ? text.Substring(0, Math.Max(0, text.Length - 1)) : text + c;
+            return text;
+        }
     }
 
     /// <summary>Line drawing is not rendered: the calls are accepted and ignored.</summary>
