@@ -10,7 +10,7 @@ public static partial class Scenes
         GameObject cam = MainCamera(0, 0);
         cam.AddComponent<LineDrawer>().scale = 1;
         List<GameObject> cameras = new List<GameObject>();
-        for (int r = 0; r < 4; r++)
+        for (int r = 0; r < 6; r++)
         {
             Vector3 c = RoomCenter(r);
             cameras.Add(Obj("Camera" + (r + 1), null, c.x, c.y, -10));
