@@ -141,7 +141,9 @@ namespace UnityEngine
         public bool isPlaying { get { return playing != null; } }
         public string playingClip { get { return playing == null ? null : playing.name; } }
         public bool Play(string clip) { playing = this[clip]; playing.time = 0; return true; }
-        public bool Play() { return playing != null; }
+        /// <summary>The default clip's name, that Play() plays.</summary>
+        public string clip = "default";
+        public bool Play() { return Play(clip); }
         public void CrossFade(string clip) { CrossFade(clip, 0.3f); }
         public void CrossFade(string clip, float fade) { if (playing != this[clip]) Play(clip); }
         public void Stop() { playing = null; }
