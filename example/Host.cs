@@ -61,6 +61,12 @@ public static class Host
         Rect gui;
         if (go == null && GUI.buttons.TryGetValue(name, out gui)) { Press(new Vector3(gui.center.x, Screen.height - gui.center.y, 0)); return; }
         if (go == null) { Console.WriteLine("no active object named " + name); return; }
+        Click(go);
+    }
+
+    public static void Click(GameObject go)
+    {
+        string name = go.name;
         Button button = go.GetComponent<Button>();
         if (button != null)
         {
@@ -101,7 +107,7 @@ public static class Host
     {
         GameObject go = Engine.FindAny(name);
         if (go == null) return name + ": none";
-        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive");
+        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position;
         Text text = go.GetComponent<Text>();
         if (text != null) s += ", text \"" + text.text + "\"" + (text.enabled ? "" : " (hidden)");
         Image image = go.GetComponent<Image>();

@@ -99,6 +99,7 @@ public class MonsterEtrangerIA : MonoBehaviour {
 
             GameObject.Find("SpawnController").GetComponent<Spawning>().MonstreOasisActifsEtEtranger -= 1;
             GameObject.Find("ScoreManager").GetComponent<Scoring>().Score += 1000;
+            GameObject.Find("ScoreManager").GetComponent<ObjectifSecondaire>().MonstreChasse++;
 
             this.bordelbar.MonsterOn -= 1;
             this.bordelbar.BordelDown();

@@ -86,6 +86,7 @@ public class ObjectifSecondaire : MonoBehaviour {
         if(SpectreDetruit >= 4)
         {
             objectif2Reussi = true;
+            GameObject.Find("ScoreSave").GetComponent<ScoreSave>().level1Objectif2 = true;
 
             GetComponent<Scoring>().Score += 10000; 
                    

@@ -29,6 +29,7 @@ public class SpectreIA : MonoBehaviour
 
         // The puzzle window starts closed whenever a ghost spawns.
         GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolParserWindows>().OnActive(false);
+        bordelbar = GameObject.Find("Bar").GetComponent<BordelBar>();
         room = GameObject.Find("room1");
         clickOnRoom = room.GetComponent<ClickOnRoom>();
         if (map == null)
@@ -172,6 +173,7 @@ public class SpectreIA : MonoBehaviour
                 // Solving a ghost adds 2000 score and lowers the chaos gauge once, since the
                 // object is destroyed.
                 GameObject.Find("ScoreManager").GetComponent<Scoring>().Score += 2000;
+                GameObject.Find("ScoreManager").GetComponent<ObjectifSecondaire>().SpectreDetruit++;
                 bordelbar.BordelDown();
                 AudioManager.PlaySound("Symbole_Win");
                 Destroy(gameObject);

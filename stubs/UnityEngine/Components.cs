@@ -68,7 +68,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The ray runs along +z; the nearest collider box that it crosses is hit.</summary>
+        /// <summary>The ray runs along +z; the nearest collider box that it crosses is hit. Triggers are not hit.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
             hit = new RaycastHit();
@@ -77,7 +77,7 @@ namespace UnityEngine
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 Collider c = go.GetComponent<Collider>();
-                if (c == null || !c.enabled) continue;
+                if (c == null || !c.enabled || c.isTrigger) continue;
                 Bounds b = c.bounds;
                 if (ray.origin.x < b.min.x || ray.origin.x > b.max.x || ray.origin.y < b.min.y || ray.origin.y > b.max.y || b.max.z < ray.origin.z) continue;
                 if (b.min.z < best) { best = b.min.z; hit.collider = c; hit.point = new Vector3(ray.origin.x, ray.origin.y, b.min.z); }

@@ -1,0 +1,252 @@
+using System.Collections.Generic;
+using System.Linq;
+using Fabric;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Level 1, the house: rooms, spawning, agitation and defeat, spectres, pause.</summary>
+public class LevelTests : GameTest
+{
+    static Spawning Spawner { get { return Get<Spawning>("SpawnController"); } }
+    static CameraSlider Slider { get { return Get<CameraSlider>("CameraSlider"); } }
+    static List<GameObject> Room(int r) { return (List<GameObject>)typeof(Spawning).GetField("MonsterList" + r).GetValue(Spawner); }
+    static bool Shown(GameObject mop) { return mop.GetComponentInChildren<MonsterOasisIA>().MESH.activeSelf; }
+    static float Token(int r) { return Get<CanvasGroup>("TokenRoom" + r).alpha; }
+    static int Clones(string name) { return Engine.FindAll(name + "(Clone)").Length; }
+
+    [Fact]
+    public void RoomsFollowKeysSwipesAndMapButtonsWithTheirTokensMonstersAndSounds()
+    {
+        StartTitle();
+        Engine.LoadScene(4);
+        Engine.Step(Dt);
+        Host.Click("MO_Sale");
+        Assert.False(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
+        Assert.True(Room(1).All(Shown));
+        Assert.DoesNotContain(Room(2), Shown);
+        Assert.Equal(new[] { 1f, 0, 0, 0, 0, 0 }, Enumerable.Range(1, 6).Select(Token));
+        while (ClickOnRoom.mapOn) Engine.Step(Dt);
+        Assert.True(Vector3.Distance(GameObject.Find("map").transform.position, GameObject.Find("MinimapPlacement").transform.position) < 100);
+
+        Host.Run("key RightArrow");
+        Host.Wait(0.3f);
+        Assert.Equal(1, Slider.currentIndex);
+        Assert.Equal(GameObject.Find("Camera2").transform.position, Camera.main.transform.position);
+        Assert.Equal(1f, Token(2));
+        Assert.Equal(0f, Token(1));
+        Assert.True(Room(2).All(Shown));
+        Assert.DoesNotContain(Room(1), Shown);
+        Assert.Contains("Cuisine", FabricManager.Instance.playing);
+        Assert.DoesNotContain("Cave", FabricManager.Instance.playing);
+        Assert.Contains("Oasis", FabricManager.Instance.playing);
+
+        Host.Run("key RightArrow");
+        Host.Run("key RightArrow");
+        Assert.Equal(2, Slider.currentIndex);
+        Host.Run("key DownArrow");
+        Assert.Equal(4, Slider.currentIndex);
+        Assert.DoesNotContain("Salon_Loop", FabricManager.Instance.playing);
+        Host.Run("key UpArrow");
+        Assert.Equal(2, Slider.currentIndex);
+        Assert.Contains("Salon_Loop", FabricManager.Instance.playing);
+        Host.Run("key LeftArrow");
+        Host.Run("key DownArrow");
+        Assert.Equal(3, Slider.currentIndex);
+        Host.Run("key LeftArrow");
+        Assert.Equal(3, Slider.currentIndex);
+        Host.Wait(0.3f);
+        Host.Run("swipe -100 -100");
+        Assert.Equal(4, Slider.currentIndex);
+        Host.Wait(0.3f);
+        Host.Run("swipe 100 -100");
+        Assert.Equal(2, Slider.currentIndex);
+
+        Host.Click("room6");
+        Host.Wait(0.3f);
+        Assert.Equal(GameObject.Find("Camera6").transform.position, Camera.main.transform.position);
+        Assert.Equal(1f, Token(6));
+        Assert.Contains("Salledebain", FabricManager.Instance.playing);
+        Assert.True(Room(6).All(Shown));
+
+        Host.Click("MO_Goinfre");
+        Assert.True(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
+        Host.Run("key RightArrow");
+        Assert.Equal(2, Slider.currentIndex);
+    }
+
+    [Fact]
+    public void SpawningFollowsItsTimersAndThePressureButNotWhileTheGridIsOpen()
+    {
+        StartLevel();
+        Assert.Equal(new[] { 2, 2, 2, 1, 2, 1 }, Enumerable.Range(1, 6).Select(r => Room(r).Count));
+        Assert.Equal(new[] { "MOP_Sale", "MOP_Bruyant" }, Room(1).Select(m => m.name.Replace("(Clone)", "")));
+        Tasks.freezeAgi = true;
+        while (Time.time < 44.9f) Engine.Step(Dt);
+        Assert.Equal(0, Clones("MEP"));
+        Run(0.2f);
+        Assert.Equal(1, Clones("MEP"));
+        Assert.Equal(1, Enumerable.Range(1, 6).Count(r => Room(r).Any(m => m.name == "MEP(Clone)")));
+
+        Spawner.MonstreOasisActifs = 4;
+        Engine.Step(Dt);
+        Assert.Equal(2, Clones("MEP"));
+        Assert.Equal(1, Spawner.MonstreOasisActifs);
+
+        while (Time.time < 60.1f) Engine.Step(Dt);
+        Assert.Equal(1, Clones("SpectreNoir"));
+        Assert.Equal(1, Spawner.SpectreSpawned);
+        GameObject exclamation = GameObject.Find("Exclamation(Clone)");
+        Assert.Equal(GameObject.Find("RedScreen").transform.position, exclamation.transform.position);
+        Run(0.9f);
+        Assert.Equal(GameObject.Find("RedScreen").transform.position, exclamation.transform.position);
+        Run(3f);
+        Assert.True(exclamation == null);
+
+        Spawner.MonstreOasisActifsEtEtranger = 7;
+        Engine.Step(Dt);
+        Assert.Equal(2, Clones("SpectreNoir"));
+        Assert.Equal(2, Spawner.MonstreOasisActifsEtEtranger);
+
+        while (Time.time < 93.5f) Engine.Step(Dt);
+        int calm = Enumerable.Range(1, 6).First(r => !(bool)typeof(SpectreEnter).GetField("spectreInRoom" + r).GetValue(null) && Room(r).Any(m => m.tag == "MOP"));
+        Host.Click("room" + calm);
+        int foreign = Clones("MEP");
+        Host.Click(Room(calm).First(m => m.tag == "MOP").transform.GetChild(0).gameObject);
+        Assert.True(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
+        Run(2f);
+        Assert.Equal(foreign, Clones("MEP"));
+    }
+
+    [Fact]
+    public void AgitationFillsTheBarsAndTheMessBarUntilDefeat()
+    {
+        StartLevel();
+        GameObject mop = Room(4)[0];
+        MenaceBar bar = mop.GetComponentInChildren<MenaceBar>();
+        MonsterOasisIA monster = mop.GetComponentInChildren<MonsterOasisIA>();
+        float menace = bar.myMenace;
+        Engine.Step(Dt);
+        Assert.Equal(menace + 1, bar.myMenace);
+        Assert.Equal("Menace" + (int)(4 * bar.myMenace / bar.MenaceMax), bar.renderer.material.name);
+        int active = Spawner.MonstreOasisActifs;
+        float on = Get<BordelBar>("Bar").MonsterOn;
+        Assert.Equal(0f, Get<CanvasGroup>("RedRoom4").alpha);
+        bar.myMenace = bar.MenaceMax;
+        Run(0.1f);
+        Assert.True(monster.angry);
+        Assert.Equal("Menace4", bar.renderer.material.name);
+        Assert.Equal(active + 1, Spawner.MonstreOasisActifs);
+        Assert.Equal(on + 1, Get<BordelBar>("Bar").MonsterOn);
+        Assert.Equal(0.3f, Get<CanvasGroup>("RedRoom4").alpha);
+        Run(1f);
+        Assert.Equal(active + 1, Spawner.MonstreOasisActifs);
+
+        float amount = BordelBar.BarAmount;
+        Run(1f);
+        Assert.True(BordelBar.BarAmount > amount);
+        Get<BordelBar>("Bar").MonsterOn = 0;
+        amount = BordelBar.BarAmount;
+        Engine.Step(Dt);
+        Assert.True(BordelBar.BarAmount < amount);
+
+        Get<ScoreSave>("ScoreSave").scoreLevel1 = 100;
+        Get<Scoring>("ScoreManager").Score = 300;
+        Get<BordelBar>("Bar").MonsterOn = 3;
+        BordelBar.BarAmount = 0.9999f;
+        FabricManager.Instance.PostEvent("Oasis");
+        Run(0.1f);
+        Assert.Equal(8, Application.loadedLevel);
+        Assert.Equal(300, Get<ScoreSave>("ScoreSave").scoreLevel1);
+        Assert.DoesNotContain("Oasis", FabricManager.Instance.playing);
+
+        StartTitle();
+        Engine.LoadScene(4);
+        Engine.Step(Dt);
+        for (int r = 2; r <= 6; r++) Room(r).Clear();
+        Get<ScoreSave>("ScoreSave").scoreLevel1 = 5000;
+        Engine.Step(Dt);
+        Engine.Step(Dt);
+        Assert.Equal(8, Application.loadedLevel);
+        Assert.Equal(5000, Get<ScoreSave>("ScoreSave").scoreLevel1);
+    }
+
+    [Fact]
+    public void SpectresHuntEatAndHauntTheRooms()
+    {
+        StartLevel();
+        Tasks.freezeAgi = true;
+        Spawner.SpawningSpectre();
+        Engine.Step(Dt);
+        Engine.Step(Dt);
+        int room = Enumerable.Range(1, 6).First(r => Room(r).Any(m => m.name == "SpectreNoir(Clone)"));
+        GameObject spectre = GameObject.Find("SpectreNoir(Clone)");
+        Assert.Equal(1f, Get<CanvasGroup>("PointRoom" + room).alpha);
+        Assert.True((bool)typeof(SpectreEnter).GetField("spectreInRoom" + room).GetValue(null));
+        GameObject prey = Room(room).First(m => m.tag == "MOP");
+        Assert.True(prey.GetComponent<AngryScript>().GOangry);
+        Assert.Equal(prey.GetComponentInChildren<MenaceBar>().MenaceMax, prey.GetComponentInChildren<MenaceBar>().myMenace);
+
+        Vector3 start = spectre.transform.position;
+        Run(1f);
+        Assert.Equal(spectre.GetComponent<SpectreIA>().speed * 0.01f, Vector3.Distance(start, spectre.transform.position), 1);
+
+        float on = Get<BordelBar>("Bar").MonsterOn;
+        for (int i = 0; i < 900 && !spectre.GetComponent<SpectreIA>().collide; i++) Engine.Step(Dt);
+        Assert.Contains("Spirit_Eat", FabricManager.Instance.posted);
+        GameObject eaten = GameObject.FindGameObjectsWithTag("MO").Single(m => m.GetComponent<MonsterIA>().ToDestroy);
+        GameObject eatenParent = eaten.GetComponent<MonsterIA>().parent;
+        Run(3.1f);
+        Assert.DoesNotContain(eatenParent, Enumerable.Range(1, 6).SelectMany(Room));
+        Assert.Equal("monster_all_death", eaten.GetComponent<Animation>().playingClip);
+        Assert.Equal(on, Get<BordelBar>("Bar").MonsterOn);
+        Run(1.7f);
+        Assert.True(eaten == null);
+        Assert.Equal(on - 1, Get<BordelBar>("Bar").MonsterOn);
+
+        Host.Click("room" + room);
+        Host.Wait(0.3f);
+        Vector3 camera = Camera.main.transform.localPosition;
+        Host.Click(Room(room).First(m => m.tag == "MOP").transform.GetChild(0).gameObject);
+        Assert.False(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
+        Assert.NotEqual(camera, Camera.main.transform.localPosition);
+        Run(0.6f);
+        camera = Camera.main.transform.localPosition;
+        Engine.Step(Dt);
+        Assert.Equal(camera, Camera.main.transform.localPosition);
+    }
+
+    [Fact]
+    public void PauseFreezesTheHouseAndContinueUndoesIt()
+    {
+        StartLevel();
+        Spawner.SpawningMonstreEtranger();
+        Spawner.SpawningSpectre();
+        Engine.Step(Dt);
+        Host.Click("PauseButton");
+        Assert.Null(GameObject.Find("map"));
+        Assert.True(Tasks.freezeAgi && Tasks.freezeBordelBar);
+        Assert.All(GameObject.FindGameObjectsWithTag("MO"), m => Assert.False(m.GetComponent<Animation>().enabled));
+        Assert.All(GameObject.FindGameObjectsWithTag("ME"), m => Assert.False(m.GetComponent<Animator>().enabled));
+        Assert.Equal(0f, GameObject.Find("SpectreNoir(Clone)").GetComponent<SpectreIA>().speed);
+        Assert.Null(GameObject.Find("PauseButton"));
+        Assert.NotNull(GameObject.Find("PauseCanvas"));
+        Assert.True(Get<Text>("ObjectifSecondaireText").enabled);
+        float menace = Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace;
+        float amount = BordelBar.BarAmount;
+        Run(1f);
+        Assert.Equal(menace, Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace);
+        Assert.Equal(amount, BordelBar.BarAmount);
+
+        Host.Click("ContinueButton");
+        Assert.NotNull(GameObject.Find("map"));
+        Assert.False(Tasks.freezeAgi || Tasks.freezeBordelBar);
+        Assert.All(GameObject.FindGameObjectsWithTag("MO"), m => Assert.True(m.GetComponent<Animation>().enabled));
+        Assert.All(GameObject.FindGameObjectsWithTag("ME"), m => Assert.True(m.GetComponent<Animator>().enabled));
+        Assert.Equal(100f, GameObject.Find("SpectreNoir(Clone)").GetComponent<SpectreIA>().speed);
+        Assert.NotNull(GameObject.Find("PauseButton"));
+        Assert.Null(GameObject.Find("PauseCanvas"));
+        Run(0.5f);
+        Assert.True(Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace > menace);
+    }
+}
