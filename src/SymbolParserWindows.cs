@@ -286,6 +286,9 @@ public class SymbolParserWindows : MonoBehaviour {
 
 			if(GetComponent<SymbolTaskManager>().Type == (int)SymbolTaskType.PUZZLE)
 			{
+					// PuzzleResolve sets Type back to 0, so LastType tells the bar that the failure
+					// flagged below belongs to the puzzle, which has already counted it.
+					GetComponent<SymbolTaskManager>().LastType = (int)SymbolTaskType.PUZZLE;
 					GetComponent<PuzzleManager>().PuzzleResolve();
 			}
 

@@ -47,6 +47,8 @@ public abstract class GameTest
     protected static T Get<T>(string name) where T : class { return Engine.FindAny(name).GetComponent<T>(); }
     protected static SymbolTaskManager Tasks { get { return Get<SymbolTaskManager>("SymbolMecanichs"); } }
     protected static int Score { get { return Get<Scoring>("ScoreManager").Score; } }
+    protected static Spawning Spawner { get { return Get<Spawning>("SpawnController"); } }
+    protected static List<GameObject> Room(int r) { return (List<GameObject>)typeof(Spawning).GetField("MonsterList" + r).GetValue(Spawner); }
 
     protected static void Run(float seconds)
     {

@@ -8,9 +8,7 @@ using Xunit;
 /// <summary>Level 1, the house: rooms, spawning, agitation and defeat, spectres, pause.</summary>
 public class LevelTests : GameTest
 {
-    static Spawning Spawner { get { return Get<Spawning>("SpawnController"); } }
     static CameraSlider Slider { get { return Get<CameraSlider>("CameraSlider"); } }
-    static List<GameObject> Room(int r) { return (List<GameObject>)typeof(Spawning).GetField("MonsterList" + r).GetValue(Spawner); }
     static bool Shown(GameObject mop) { return mop.GetComponentInChildren<MonsterOasisIA>().MESH.activeSelf; }
     static float Token(int r) { return Get<CanvasGroup>("TokenRoom" + r).alpha; }
     static int Clones(string name) { return Engine.FindAll(name + "(Clone)").Length; }
