@@ -11,6 +11,7 @@ public class LevelTests : GameTest
     static CameraSlider Slider { get { return Get<CameraSlider>("CameraSlider"); } }
     static bool Shown(GameObject mop) { return mop.GetComponentInChildren<MonsterOasisIA>().MESH.activeSelf; }
     static float Token(int r) { return Get<CanvasGroup>("TokenRoom" + r).alpha; }
+    static float Clock { get { return Get<TimerScript>("Clock_Needle").TimeSeconds; } }
     static int Clones(string name) { return Engine.FindAll(name + "(Clone)").Length; }
 
     [Fact]
@@ -80,7 +81,7 @@ public class LevelTests : GameTest
         Assert.Equal(new[] { 2, 2, 2, 1, 2, 1 }, Enumerable.Range(1, 6).Select(r => Room(r).Count));
         Assert.Equal(new[] { "MOP_Sale", "MOP_Bruyant" }, Room(1).Select(m => m.name.Replace("(Clone)", "")));
         Tasks.freezeAgi = true;
-        while (Time.time < 44.9f) Engine.Step(Dt);
+        while (Clock > 240 - 44.9f) Engine.Step(Dt);
         Assert.Equal(0, Clones("MEP"));
         Run(0.2f);
         Assert.Equal(1, Clones("MEP"));
@@ -91,7 +92,7 @@ public class LevelTests : GameTest
         Assert.Equal(2, Clones("MEP"));
         Assert.Equal(1, Spawner.MonstreOasisActifs);
 
-        while (Time.time < 60.1f) Engine.Step(Dt);
+        while (Clock > 240 - 60.1f) Engine.Step(Dt);
         Assert.Equal(1, Clones("SpectreNoir"));
         Assert.Equal(1, Spawner.SpectreSpawned);
         GameObject exclamation = GameObject.Find("Exclamation(Clone)");
@@ -106,7 +107,7 @@ public class LevelTests : GameTest
         Assert.Equal(2, Clones("SpectreNoir"));
         Assert.Equal(2, Spawner.MonstreOasisActifsEtEtranger);
 
-        while (Time.time < 93.5f) Engine.Step(Dt);
+        while (Clock > 240 - 93.5f) Engine.Step(Dt);
         int calm = Enumerable.Range(1, 6).First(r => !(bool)typeof(SpectreEnter).GetField("spectreInRoom" + r).GetValue(null) && Room(r).Any(m => m.tag == "MOP"));
         Host.Click("room" + calm);
         int foreign = Clones("MEP");

@@ -7,7 +7,6 @@ using System.IO;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class Sprite : Object { }
     public class AudioClip : Object { public float length = 1f; }
     public class TextAsset : Object { public string text; }
@@ -50,7 +49,6 @@ namespace UnityEngine
         public Collider collider;
         public Collision(Collider other) { collider = other; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct Ray
@@ -62,8 +60,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Transform transform { get { return collider.transform; } }
-        public Vector3 point;
     }
 
     public static class Physics
@@ -80,7 +76,7 @@ namespace UnityEngine
                 if (c == null || !c.enabled || c.isTrigger) continue;
                 Bounds b = c.bounds;
                 if (ray.origin.x < b.min.x || ray.origin.x > b.max.x || ray.origin.y < b.min.y || ray.origin.y > b.max.y || b.max.z < ray.origin.z) continue;
-                if (b.min.z < best) { best = b.min.z; hit.collider = c; hit.point = new Vector3(ray.origin.x, ray.origin.y, b.min.z); }
+                if (b.min.z < best) { best = b.min.z; hit.collider = c; }
             }
             return hit.collider != null;
         }
@@ -175,7 +171,7 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Texture texture;
-        public Color color = Color.gray;
+        public Color color = new Color(0.5f, 0.5f, 0.5f, 1);
         public Rect pixelInset;
         public Rect GetScreenRect() { return GetScreenRect(null); }
         public Rect GetScreenRect(Camera cam)
@@ -278,7 +274,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime, time;
+        public static float deltaTime;
     }
 
     public static class Screen

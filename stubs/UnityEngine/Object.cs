@@ -49,7 +49,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; internal set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -100,11 +99,6 @@ namespace UnityEngine
             List<T> list = new List<T>();
             foreach (Component c in components) if (c is T && !c.destroyed) list.Add(c as T);
             return list.ToArray();
-        }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
         }
         public T GetComponentInChildren<T>() where T : class
         {
@@ -165,9 +159,9 @@ namespace UnityEngine
         internal virtual void OnCloned() { }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
-        internal readonly List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new List<Transform>();
         Transform parent_;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
@@ -190,9 +184,7 @@ namespace UnityEngine
         }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
         public void Translate(Vector3 v) { localPosition += v; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 euler) { rotation.eulerAngles += euler; }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void LookAt(Vector3 target)
@@ -200,7 +192,6 @@ namespace UnityEngine
             Vector3 d = target - position;
             rotation.eulerAngles = new Vector3(0, (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI), 0);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
         internal void CopyPlacement(Transform old)
         {
             localPosition = old.localPosition; localScale = old.localScale; rotation = old.rotation;
