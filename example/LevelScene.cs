@@ -121,14 +121,7 @@ public static partial class Scenes
 
         // the symbol grid
         SymbolParserWindows parser = meca.AddComponent<SymbolParserWindows>();
-        parser.background = Engine.MakePrefab(Obj("CodeBackground"));
-        parser.background.AddComponent<GUITexture>().color = new Color(0, 0, 0, 0.8f);
-        parser.button = Engine.MakePrefab(Obj("SymbolButton"));
-        parser.button.AddComponent<GUITexture>().texture = Art<Texture>("dot");
-        parser.AreaSize = 300;
-        parser.ButtonSize = 60;
-        parser.NbButtonsPerLine = 3;
-        parser.inputs = SymbolParserWindows.InputTarget.WINDOWS;
+        WireGrid(parser);
         PuzzleManager puzzle = meca.AddComponent<PuzzleManager>();
         puzzle.sprites = new List<Sprite>();
         for (int i = 1; i <= 8; i++) puzzle.sprites.Add(Art<Sprite>("Puzzle" + i));

@@ -46,6 +46,20 @@ public static partial class Scenes
         return new Vector3(r.center.x, r.center.y, 0);
     }
 
+    /// <summary>The 3 x 3 symbol grid of any of the three grid scripts: its prefabs and sizes, mouse input.</summary>
+    static void WireGrid(MonoBehaviour grid)
+    {
+        GameObject background = Engine.MakePrefab(Obj("CodeBackground"));
+        background.AddComponent<GUITexture>().color = new Color(0, 0, 0, 0.8f);
+        GameObject button = Engine.MakePrefab(Obj("SymbolButton"));
+        button.AddComponent<GUITexture>().texture = Art<Texture>("dot");
+        Set(grid, "background", background);
+        Set(grid, "button", button);
+        Set(grid, "AreaSize", 300);
+        Set(grid, "ButtonSize", 60);
+        Set(grid, "NbButtonsPerLine", 3);
+    }
+
     static Button UIButton(string name, GameObject parent, Action onClick, string tag = "Untagged", bool active = true)
     {
         GameObject go = Obj(name, parent, tag: tag, active: active);

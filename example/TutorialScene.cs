@@ -50,14 +50,7 @@ public static partial class Scenes
         // the tutorial grid
         GameObject parserObject = Obj("SymbolParser", null, 0.5f, 0.5f);
         SymbolParserTutorial parser = parserObject.AddComponent<SymbolParserTutorial>();
-        parser.background = Engine.MakePrefab(Obj("CodeBackground"));
-        parser.background.AddComponent<GUITexture>().color = new Color(0, 0, 0, 0.8f);
-        parser.button = Engine.MakePrefab(Obj("SymbolButton"));
-        parser.button.AddComponent<GUITexture>().texture = Art<Texture>("dot");
-        parser.AreaSize = 300;
-        parser.ButtonSize = 60;
-        parser.NbButtonsPerLine = 3;
-        parser.inputs = SymbolParserTutorial.InputTarget.WINDOWS;
+        WireGrid(parser);
         parserObject.AddComponent<SymbolTutorialDrawerTutorial>();
         Grid = cell => parser.getButton(cell);
 
@@ -101,13 +94,7 @@ public static partial class Scenes
         MainCamera(0, 0);
         GameObject saverObject = Obj("SymbolSaver", null, 0.5f, 0.5f);
         SymbolSaver saver = saverObject.AddComponent<SymbolSaver>();
-        saver.background = Engine.MakePrefab(Obj("CodeBackground"));
-        saver.background.AddComponent<GUITexture>();
-        saver.button = Engine.MakePrefab(Obj("SymbolButton"));
-        saver.button.AddComponent<GUITexture>();
-        saver.AreaSize = 300;
-        saver.ButtonSize = 60;
-        saver.NbButtonsPerLine = 3;
+        WireGrid(saver);
         // the recorder keeps its cells to itself: they are made row by row
         Grid = cell => Engine.FindAll("SymbolButton(Clone)")[(int)(cell.y * 3 + cell.x)];
     }

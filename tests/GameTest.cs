@@ -44,6 +44,15 @@ public abstract class GameTest
         while (ClickOnRoom.mapOn) Engine.Step(Dt);
     }
 
+    /// <summary>The tutorial scene with its story held back, for what needs its grid.</summary>
+    protected static SymbolParserTutorial TutorialGrid()
+    {
+        Engine.LoadScene(2);
+        Get<TutorialManager>("TutorialManager").enabled = false;
+        Engine.Step(Dt);
+        return Get<SymbolParserTutorial>("SymbolParser");
+    }
+
     protected static T Get<T>(string name) where T : class { return Engine.FindAny(name).GetComponent<T>(); }
     protected static SymbolTaskManager Tasks { get { return Get<SymbolTaskManager>("SymbolMecanichs"); } }
     protected static int Score { get { return Get<Scoring>("ScoreManager").Score; } }

@@ -70,9 +70,7 @@ public class SymbolTests : GameTest
     [Fact]
     public void TutorialGridRecognisesAShapeAndResetsOnAnythingElse()
     {
-        Engine.LoadScene(2);
-        Engine.Step(Dt);
-        SymbolParserTutorial parser = Get<SymbolParserTutorial>("SymbolParser");
+        SymbolParserTutorial parser = TutorialGrid();
         parser.OnActive(true);
         Run(0.6f);
         Host.Draw(Cells("0,1 1,1 2,1"));
@@ -111,9 +109,7 @@ public class SymbolTests : GameTest
     [Fact]
     public void TutorialDemoDrawerWalksTheShapeToItsLastCell()
     {
-        Engine.LoadScene(2);
-        Engine.Step(Dt);
-        Get<SymbolParserTutorial>("SymbolParser").OnActive(true);
+        TutorialGrid().OnActive(true);
         SymbolTutorialDrawerTutorial drawer = Get<SymbolTutorialDrawerTutorial>("SymbolParser");
         drawer.LaunchSymbol("Gavage_2");
         Run(0.3f);
@@ -140,9 +136,7 @@ public class SymbolTests : GameTest
             File.Move(file, shape, true);
             Engine.Reset();
             Scenes.Register();
-            Engine.LoadScene(2);
-            Engine.Step(Dt);
-            SymbolParserTutorial parser = Get<SymbolParserTutorial>("SymbolParser");
+            SymbolParserTutorial parser = TutorialGrid();
             parser.OnActive(true);
             Run(0.6f);
             Host.Draw(Cells("2,2 1,1 0,0"));

@@ -177,15 +177,6 @@ public class TutorialStepTests : GameTest
         Assert.Equal(20f, cam.transform.position.x, 3);
     }
 
-    /// <summary>The tutorial scene with its story held back, for the steps that need its grid.</summary>
-    static SymbolParserTutorial TutorialGrid()
-    {
-        Engine.LoadScene(2);
-        Get<TutorialManager>("TutorialManager").enabled = false;
-        Engine.Step(Dt);
-        return Get<SymbolParserTutorial>("SymbolParser");
-    }
-
     [Fact]
     public void WaitStepsFinishOnTheirOwnInputOnly()
     {
