@@ -140,6 +140,9 @@ public class LevelTests : GameTest
         Assert.Equal(0.3f, Get<CanvasGroup>("RedRoom4").alpha);
         Run(1f);
         Assert.Equal(active + 1, Spawner.MonstreOasisActifs);
+        // an angry monster turns about its spot
+        Assert.NotEqual(mop.transform.position.x, monster.transform.position.x);
+        Assert.InRange(Vector3.Distance(mop.transform.position, monster.transform.position), 0.01f, 2f);
 
         float amount = BordelBar.BarAmount;
         Run(1f);
@@ -175,11 +178,16 @@ public class LevelTests : GameTest
     {
         StartLevel();
         Tasks.freezeAgi = true;
+        Spawner.CancelInvoke();
         Spawner.SpawningSpectre();
-        Engine.Step(Dt);
-        Engine.Step(Dt);
-        int room = Enumerable.Range(1, 6).First(r => Room(r).Any(m => m.name == "SpectreNoir(Clone)"));
+        // the spectre in the cave, room 1, where Spawning puts its first choice
+        const int room = 1;
         GameObject spectre = GameObject.Find("SpectreNoir(Clone)");
+        for (int r = 1; r <= 6; r++) Room(r).Remove(spectre);
+        Room(room).Add(spectre);
+        spectre.transform.position = GameObject.Find("Spawner4Room1").transform.position;
+        Engine.Step(Dt);
+        Engine.Step(Dt);
         Assert.Equal(1f, Get<CanvasGroup>("PointRoom" + room).alpha);
         Assert.True((bool)typeof(SpectreEnter).GetField("spectreInRoom" + room).GetValue(null));
         GameObject prey = Room(room).First(m => m.tag == "MOP");
@@ -213,6 +221,12 @@ public class LevelTests : GameTest
         camera = Camera.main.transform.localPosition;
         Engine.Step(Dt);
         Assert.Equal(camera, Camera.main.transform.localPosition);
+
+        // once the cave has no monster left, its spectre leaves it and another comes elsewhere
+        for (int i = 0; i < 3000 && spectre != null; i++) Engine.Step(Dt);
+        Assert.True(spectre == null);
+        Assert.DoesNotContain(Room(room), m => m.tag == "MOP");
+        Assert.Single(Enumerable.Range(2, 5).SelectMany(Room), m => m.name == "SpectreNoir(Clone)");
     }
 
     [Fact]

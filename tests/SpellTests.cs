@@ -163,6 +163,7 @@ public class SpellTests : GameTest
         Spawner.SpawningSpectre();
         Engine.Step(Dt);
         GameObject spectre = GameObject.Find("SpectreNoir(Clone)");
+        int room = Enumerable.Range(1, 6).First(r => Room(r).Contains(spectre));
         Open(spectre);
         PuzzleManager puzzle = Get<PuzzleManager>("SymbolMecanichs");
         Assert.InRange(puzzle.PuzzleNumb, 1, 2);
@@ -194,6 +195,13 @@ public class SpellTests : GameTest
         Assert.False(Get<Image>("PuzzleImage").enabled);
         Assert.All(new[] { 0, 1, 2 }.SelectMany(x => new[] { 0, 1, 2 }.Select(y => new Vector2(x, y))), c => Assert.Equal("dot", Parser.getButton(c).GetComponent<GUITexture>().texture.name));
         Assert.All(Enumerable.Range(1, 6), r => Assert.Equal(0f, Get<CanvasGroup>("PointRoom" + r).alpha));
+
+        // the room is no longer haunted: its monster opens the grid again
+        Host.Wait(1f);
+        Host.Click("room" + room);
+        Open(Room(room).First(m => m.tag == "MOP").transform.GetChild(0).gameObject);
+        Assert.True(Parser.activeBool);
+        Assert.Equal(1, Tasks.Type);
     }
 
     [Fact]

@@ -184,7 +184,8 @@ namespace UnityEngine
         }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
-        public void Translate(Vector3 v) { localPosition += v; }
+        /// <summary>Moves along the object's own axes (Space.Self), as Translate with no Space does.</summary>
+        public void Translate(Vector3 v) { localPosition += rotation * v; }
         public void Rotate(Vector3 euler) { rotation.eulerAngles += euler; }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void LookAt(Vector3 target)
