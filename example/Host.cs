@@ -54,10 +54,13 @@ public static class Host
         Engine.Step(Dt);
     }
 
-    /// <summary>A UI button's onClick, else the mouse pressed and released on the object's screen point.</summary>
+    /// <summary>A UI button's onClick, else the mouse pressed and released on the object's screen point.
+    /// Among the active objects of that name, the one the camera shows, else the first.</summary>
     public static void Click(string name)
     {
         GameObject go = GameObject.Find(name);
+        foreach (GameObject shown in Engine.FindAll(name))
+            if (shown.activeInHierarchy && Camera.main != null && new Rect(0, 0, Screen.width, Screen.height).Contains(Camera.main.WorldToScreenPoint(shown.transform.position))) { go = shown; break; }
         Rect gui;
         if (go == null && GUI.buttons.TryGetValue(name, out gui)) { Press(new Vector3(gui.center.x, Screen.height - gui.center.y, 0)); return; }
         if (go == null) { Console.WriteLine("no active object named " + name); return; }
@@ -70,9 +73,9 @@ public static class Host
         Button button = go.GetComponent<Button>();
         if (button != null)
         {
-            // a canvas group that is not interactable blocks the buttons under it
+            // a canvas group that is not interactable, or a canvas that is hidden, blocks the buttons under it
             for (Transform t = go.transform; t != null; t = t.parent)
-                if (t.GetComponent<CanvasGroup>() != null && !t.GetComponent<CanvasGroup>().interactable) { Console.WriteLine(name + " is not interactable"); return; }
+                if ((t.GetComponent<CanvasGroup>() != null && !t.GetComponent<CanvasGroup>().interactable) || (t.GetComponent<Canvas>() != null && !t.GetComponent<Canvas>().enabled)) { Console.WriteLine(name + " is not clickable"); return; }
             button.onClick.Invoke();
             Engine.Step(Dt);
             return;

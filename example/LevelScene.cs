@@ -79,6 +79,7 @@ public static partial class Scenes
         pause.PauseCanvas = pauseCanvas.AddComponent<Canvas>();
         pause.ButtonPause = pauseButton.gameObject.AddComponent<Canvas>();
         pause.ObjectifSecondaireText = UIText("ObjectifSecondaireText", pauseCanvas, false);
+        for (int i = 1; i <= 3; i++) UIText("ObjectifSecondaire" + i, pauseCanvas);
         Button continueButton = UIButton("ContinueButton", pauseCanvas, null);
         ContinueButton resume = continueButton.gameObject.AddComponent<ContinueButton>();
         resume.PauseCanvas = pause.PauseCanvas;

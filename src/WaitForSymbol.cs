@@ -35,6 +35,7 @@ public class WaitForSymbol : EventTutorial {
                 }
                 textBox.text = failMessage;
                 AudioManager.PlaySound("Symbol_Loose");
+                sp.Reset();
             }
 		}
 	}

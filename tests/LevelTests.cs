@@ -245,6 +245,8 @@ public class LevelTests : GameTest
         Assert.Null(GameObject.Find("PauseButton"));
         Assert.NotNull(GameObject.Find("PauseCanvas"));
         Assert.True(Get<Text>("ObjectifSecondaireText").enabled);
+        Assert.Equal(new[] { "Empecher les spectres noirs de manger plus de 5 monstres", "Détruire 4 spectres", "Chasser 5 monstres étrangers" },
+            Enumerable.Range(1, 3).Select(i => GameObject.Find("ObjectifSecondaire" + i).GetComponent<Text>().text));
         float menace = Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace;
         float amount = BordelBar.BarAmount;
         Run(1f);
@@ -259,6 +261,7 @@ public class LevelTests : GameTest
         Assert.Equal(100f, GameObject.Find("SpectreNoir(Clone)").GetComponent<SpectreIA>().speed);
         Assert.NotNull(GameObject.Find("PauseButton"));
         Assert.Null(GameObject.Find("PauseCanvas"));
+        Assert.Null(GameObject.Find("ObjectifSecondaire1"));
         Run(0.5f);
         Assert.True(Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace > menace);
     }

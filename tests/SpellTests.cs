@@ -94,6 +94,19 @@ public class SpellTests : GameTest
             Assert.Equal(0.8f - 3.8f / 8, GameObject.Find("CodeBackground(Clone)").GetComponent<GUITexture>().color.a, 1);
             Host.Wait(3.4f);
         });
+
+        // the Sale on screen in room 4 is the one clicked and calmed, not room 1's
+        Host.Click("room4");
+        Host.Wait(0.3f);
+        MenaceBar bar4 = Room(4)[0].GetComponentInChildren<MenaceBar>();
+        bar4.myMenace = 600;
+        Host.Run("click MO_Sale");
+        Host.Wait(0.3f);
+        menace = bar.myMenace;
+        Trace("Purification_1");
+        Engine.Step(Dt);
+        Assert.True(bar4.myMenace < 500);
+        Assert.True(bar.myMenace >= menace);
     }
 
     [Fact]
@@ -110,6 +123,11 @@ public class SpellTests : GameTest
         Assert.False(Tasks.Freeze);
         Host.Wait(0.5f);
         Assert.True(Tasks.Timer > timer);
+
+        // once the memo is hidden, its buttons can't be clicked
+        Trace("Purification_1");
+        Host.Click("Gavage_1");
+        Assert.False(Tasks.Freeze);
     }
 
     [Fact]

@@ -212,12 +212,14 @@ public class TutorialStepTests : GameTest
         symbol.StartEvent();
         parser.OnActive(true);
         Run(0.6f);
+        Fabric.FabricManager.Instance.posted.Clear();
         Host.Run("draw 1,0 1,1 1,2");
         Assert.Equal("Non", box.text);
         Assert.False(symbol.isFinish);
-        parser.Reset();
+        Run(0.2f);
         Host.Run("draw 0,1 1,1 2,1");
         Assert.True(symbol.isFinish);
+        Assert.Single(Fabric.FabricManager.Instance.posted, "Symbol_Loose");
         symbol.StopEvent();
 
         WaitForPuzzle puzzle = AddStep<WaitForPuzzle>("Puzzle");
