@@ -15,27 +15,32 @@ public static class Host
         string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return true;
         string rest = line.Trim().Substring(w[0].Length).Trim();
-        switch (w[0])
+        try
         {
-            case "click": Click(rest); break;
-            case "key": Engine.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), rest)); Engine.Step(Dt); break;
-            case "tap": Touch(TouchPhase.Began, Center); Engine.touches.Clear(); break;
-            case "swipe":
-                Vector2 end = Center + new Vector2(F(w[1]), F(w[2]));
-                Touch(TouchPhase.Began, Center); Touch(TouchPhase.Moved, end); Touch(TouchPhase.Ended, end);
-                Engine.touches.Clear();
-                break;
-            case "draw":
-                Vector2[] cells = new Vector2[w.Length - 1];
-                for (int i = 1; i < w.Length; i++) { string[] xy = w[i].Split(','); cells[i - 1] = new Vector2(F(xy[0]), F(xy[1])); }
-                Draw(cells);
-                break;
-            case "type": Engine.inputString = rest; Engine.Step(Dt); break;
-            case "wait": Wait(F(rest)); break;
-            case "show": Console.WriteLine(Show(rest)); break;
-            case "quit": return false;
-            default: Console.WriteLine("unknown command: " + w[0]); break;
+            switch (w[0])
+            {
+                case "click": Click(rest); break;
+                case "key": if (Enum.TryParse(rest, out KeyCode key)) { Engine.keysDown.Add(key); Engine.Step(Dt); } else Console.WriteLine("unknown key: " + rest); break;
+                case "tap": Touch(TouchPhase.Began, Center); Engine.touches.Clear(); break;
+                case "swipe":
+                    Vector2 end = Center + new Vector2(F(w[1]), F(w[2]));
+                    Touch(TouchPhase.Began, Center); Touch(TouchPhase.Moved, end); Touch(TouchPhase.Ended, end);
+                    Engine.touches.Clear();
+                    break;
+                case "draw":
+                    Vector2[] cells = new Vector2[w.Length - 1];
+                    for (int i = 1; i < w.Length; i++) { string[] xy = w[i].Split(','); cells[i - 1] = new Vector2(F(xy[0]), F(xy[1])); }
+                    if (!Array.Exists(Engine.FindAll("SymbolButton(Clone)"), b => b.activeInHierarchy)) { Console.WriteLine("no grid is open"); break; }
+                    Draw(cells);
+                    break;
+                case "type": Engine.inputString = rest; Engine.Step(Dt); break;
+                case "wait": Wait(F(rest)); break;
+                case "show": Console.WriteLine(Show(rest)); break;
+                case "quit": return false;
+                default: Console.WriteLine("unknown command: " + w[0]); break;
+            }
         }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("missing or bad number: " + line.Trim()); }
         return true;
     }
 

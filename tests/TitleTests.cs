@@ -51,7 +51,10 @@ public class TitleTests : GameTest
         Assert.Equal(1f, Alpha("Touch"));
 
         float titleX = GameObject.Find("Titre").transform.position.x;
-        Host.Click("TouchPad");
+        // commands the host cannot carry out print why and leave the game as it is
+        foreach (string command in new[] { "draw 0,0 1,1", "key Foo", "wait x", "swipe 10" }) Assert.True(Host.Run(command));
+        Assert.Equal(1f, Alpha("Touch"));
+        Host.Run("click TouchPad");
         foreach (string button in new[] { "NewGame", "Continue", "Credits", "Music", "Sound" }) Assert.NotNull(GameObject.Find(button));
         Assert.Null(GameObject.Find("Touch"));
         Assert.Null(GameObject.Find("TouchPad"));
