@@ -116,6 +116,7 @@ public static class Host
         GameObject go = Engine.FindAny(name);
         if (go == null) return name + ": none";
         string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position;
+        if (go.transform.rotation.eulerAngles != Vector3.zero) s += ", turned " + go.transform.rotation.eulerAngles;
         Text text = go.GetComponent<Text>();
         if (text != null) s += ", text \"" + text.text + "\"" + (text.enabled ? "" : " (hidden)");
         Image image = go.GetComponent<Image>();

@@ -154,6 +154,7 @@ public class ClickOnRoom : MonoBehaviour {
 		GameObject.Find("CameraSlider").GetComponent<CameraSlider>().origin = Camera.main.transform.position;
 		GameObject.Find("CameraSlider").GetComponent<CameraSlider>().inAnim = true;
 		GameObject.Find("CameraSlider").GetComponent<CameraSlider>().target = GameObject.Find("CameraSlider").GetComponent<CameraSlider>().cameras[room].transform.position;
+		GameObject.Find("CameraSlider").GetComponent<CameraSlider>().currentIndex = room;
 	}
 	
 	/// <summary>

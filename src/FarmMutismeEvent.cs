@@ -63,6 +63,7 @@ public class FarmMutismeEvent : EventTutorial {
                     memoButton2.SetActive(true);
                     NextEvent();
                     symbolParser.GetComponent<SymbolParserTutorial>().OnActive(false);
+                    memoAnim = false;
                     memoButton.SetActive(false);
                     memoButton2.SetActive(false);
                     // Mess goes from 0.75 to 0.5 after the second trace.
@@ -81,6 +82,7 @@ public class FarmMutismeEvent : EventTutorial {
                 if (symbolParser.GetComponent<SymbolParserTutorial>().MatchingSymbol.CompareTo("Mutisme_2") == 0)
                 {
                     symbolParser.GetComponent<SymbolParserTutorial>().OnActive(false);
+                    memoAnim2 = false;
                     memoButton.SetActive(false);
                     memoButton2.SetActive(false);
                     menaceBar.GetComponent<MenaceBarTutorial>().myMenace = 0.0f;
@@ -122,6 +124,7 @@ public class FarmMutismeEvent : EventTutorial {
         }
 		
 		timer += Time.deltaTime;
+		timerMemoAnim += Time.deltaTime;
 	}
 	
 	public void NextEvent() {
@@ -201,9 +204,7 @@ public class FarmMutismeEvent : EventTutorial {
     {
         if (timerMemoAnim > 0.5f)
         {
-            // Follows the inverse of memoButton's state, so it always reflects the other button
-            // rather than toggling on its own.
-            memoButton2.SetActive(!memoButton.activeSelf);
+            memoButton2.SetActive(!memoButton2.activeSelf);
             timerMemoAnim = 0.0f;
         }
     }

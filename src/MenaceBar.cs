@@ -26,13 +26,13 @@ public class MenaceBar : MonoBehaviour
 
         if (!GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().freezeAgi)
         {
-            typeMO = GameObject.FindGameObjectsWithTag("MO");
+            // The bar's own monster is the Child of the AngryScript above it; its type sets
+            // MenaceMax.
+            typeMO = new GameObject[] { GetComponentInParent<AngryScript>().Child };
             myMaterial = new Material(textures[0]);
             renderer.material = myMaterial;
             currentIndex = 0;
 
-            // Every MO in the scene is checked and the last match wins, so MenaceMax follows the
-            // last monster found, not necessarily this bar's own.
             foreach (GameObject MO in typeMO)
             {
                 if (MO.GetComponent<MonsterOasisIA>().TypeMO == 1)

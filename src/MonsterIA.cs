@@ -67,6 +67,8 @@ public class MonsterIA : MonoBehaviour {
             // true.
             if (Timer >= TimeToDestroy)
             {
+                // Cleared so that AfterAnim is scheduled once and MonsterOn drops by one.
+                ToDestroy = false;
                 // Requires a prior spectre collision to have set save.
                 save.GetComponent<SpectreIA>().collide = false;
                 if(gameObject.tag == "MO")

@@ -380,15 +380,19 @@ public class MonsterOasisIA : MonoBehaviour {
             }
 
             if (AudioManager.sound) { AudioManager.PlaySound("Symbole_Win"); }
-            GameObject.Find("SpawnController").GetComponent<Spawning>().MonstreOasisActifs -= 1;
-            GameObject.Find("SpawnController").GetComponent<Spawning>().MonstreOasisActifsEtEtranger -= 1;
+            // Only a monster counted as active (angry) is taken off the counters and scores.
+            if (actif)
+            {
+                GameObject.Find("SpawnController").GetComponent<Spawning>().MonstreOasisActifs -= 1;
+                GameObject.Find("SpawnController").GetComponent<Spawning>().MonstreOasisActifsEtEtranger -= 1;
+            }
 
             goAngry.GOangry = false;
             goAngry.isAlreadyAngry = false;
 
             angry = false;
             winMO = false;
-            GameObject.Find("ScoreManager").GetComponent<Scoring>().Score += 500;
+            if (actif) GameObject.Find("ScoreManager").GetComponent<Scoring>().Score += 500;
 
             // Matching the symbol type gives the stronger reduction: level 1 removes 1/2 of max,
             // level 2 removes 80 %, level 3 clears the bar to zero.

@@ -36,10 +36,10 @@ public class ObjectAppear : EventTutorial
         {
             if (isUI)
             {
-                // For UI targets, the world position is turned into screen pixels and then divided
-                // by 1280 and 800. For example, a pixel at (640, 400) gives (0.5, 0.5).
+                // For UI targets, the world position is turned into the screen pixels that UI
+                // objects are placed in.
                 Vector3 viewport = Camera.main.WorldToScreenPoint(specificTarget.transform.position);
-                Vector3 newPos = new Vector3(viewport.x / 1280, viewport.y / 800, 0f);
+                Vector3 newPos = new Vector3(viewport.x, viewport.y, 0f);
                 objectToAppear.transform.position = newPos;
             }
             else

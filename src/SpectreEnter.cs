@@ -198,12 +198,7 @@ public class SpectreEnter : MonoBehaviour {
 				// Room 1 alone handles a ghost leaving the cave: when SpectreIA has flagged
 				// isOutOfCave, the ghost is destroyed and a new one forced.
 				spectreInRoom1 = false;
-				foreach (GameObject z in spawning.MonsterList1)          // Monstres de la room1
-				{
-					// Alpha is reset once per listed monster; with an empty list the point stays
-					// lit.
-					Point1.alpha = 0;
-				}
+				Point1.alpha = 0;
 				// The exiting collider must carry SpectreIA, else this throws.
 				if(other.GetComponent<SpectreIA>().isOutOfCave)
 				{
@@ -228,42 +223,27 @@ public class SpectreEnter : MonoBehaviour {
 			if (this.gameObject.name == "room2Detection")
 			{
 				spectreInRoom2 = false;
-				foreach (GameObject z in spawning.MonsterList2)          // Monstres de la room2
-				{
-					Point2.alpha = 0;
-				}
+				Point2.alpha = 0;
 			}
 			if (this.gameObject.name == "room3Detection")
 			{
 				spectreInRoom3 = false;
-				foreach (GameObject z in spawning.MonsterList3)          // Monstres de la room3
-				{
-					Point3.alpha = 0;
-				}
+				Point3.alpha = 0;
 			}
 			if (this.gameObject.name == "room4Detection")
 			{
 				spectreInRoom4 = false;
-				foreach (GameObject z in spawning.MonsterList4)          // Monstres de la room4
-				{
-					Point4.alpha = 0;
-				}
+				Point4.alpha = 0;
 			}
 			if (this.gameObject.name == "room5Detection")
 			{
 				spectreInRoom5 = false;
-				foreach (GameObject z in spawning.MonsterList5)          // Monstres de la room5
-				{
-					Point5.alpha = 0;
-				}
+				Point5.alpha = 0;
 			}
 			if (this.gameObject.name == "room6Detection")
 			{
 				spectreInRoom6 = false;
-				foreach (GameObject z in spawning.MonsterList6)          // Monstres de la room6
-				{
-					Point6.alpha = 0;
-				}
+				Point6.alpha = 0;
 			}
 		}
 

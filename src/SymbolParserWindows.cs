@@ -165,7 +165,7 @@ public class SymbolParserWindows : MonoBehaviour {
 
 			obj.GetComponent<GUITexture>().pixelInset = new Rect(
 				buffer+(-AreaSize/2+xOffset),
-				-((-AreaSize/2+yOffset)-ButtonSize-buffer),
+				-(-AreaSize/2+yOffset)-ButtonSize-buffer,
 				ButtonSize,ButtonSize);
 
 

@@ -47,7 +47,7 @@ public class SymbolSaver : MonoBehaviour {
 			GameObject obj = Instantiate(button,buttonPos, Quaternion.identity) as GameObject;
 			obj.GetComponent<GUITexture>().pixelInset = new Rect(
 				buffer+(-AreaSize/2+xOffset),
-				-((-AreaSize/2+yOffset)-ButtonSize-buffer),
+				-(-AreaSize/2+yOffset)-ButtonSize-buffer,
 				ButtonSize,ButtonSize);
 			
 			map.Add(new Vector2(x,y),obj);

@@ -41,9 +41,8 @@ public class TimerScript : MonoBehaviour
 		}
 		TimeSeconds -= Time.deltaTime;
 
-		// The turn is a fixed amount per frame, not per second, so needle speed depends on frame
-		// rate.
-		transform.Rotate (0, 0, -secondsToDegrees*(1 / (TimeToClock))); //Rotate the needle
+		// The turn is per second of play: one full turn of the dial over the starting time.
+		transform.Rotate (0, 0, -secondsToDegrees*(60 / (TimeToClock))*Time.deltaTime); //Rotate the needle
 	}
 
 	public void EndGame()

@@ -36,9 +36,7 @@ public class isTouch : MonoBehaviour {
         {
             RaycastHit hit;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            // A click matches any collider that shares this object's tag, while a touch needs this
-            // exact collider.
-            if (Physics.Raycast(ray, out hit) && hit.collider.gameObject.CompareTag(this.gameObject.tag)) //cast the ray (the raycast) and check another collider is attached
+            if (Physics.Raycast(ray, out hit) && hit.collider == this.gameObject.collider) //cast the ray (the raycast) and check another collider is attached
             {
                 touch = true;
             }      

@@ -61,6 +61,10 @@ public class LevelTests : GameTest
         Host.Run("swipe 100 -100");
         Assert.Equal(2, Slider.currentIndex);
 
+        // after a map button, the keys go on from the room it showed
+        Host.Click("room5");
+        Host.Run("key RightArrow");
+        Assert.Equal(5, Slider.currentIndex);
         Host.Click("room6");
         Host.Wait(0.3f);
         Assert.Equal(GameObject.Find("Camera6").transform.position, Camera.main.transform.position);
@@ -70,8 +74,8 @@ public class LevelTests : GameTest
 
         Host.Click("MO_Goinfre");
         Assert.True(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
-        Host.Run("key RightArrow");
-        Assert.Equal(2, Slider.currentIndex);
+        Host.Run("key LeftArrow");
+        Assert.Equal(5, Slider.currentIndex);
     }
 
     [Fact]
@@ -207,7 +211,7 @@ public class LevelTests : GameTest
         Assert.DoesNotContain(eatenParent, Enumerable.Range(1, 6).SelectMany(Room));
         Assert.Equal("monster_all_death", eaten.GetComponent<Animation>().playingClip);
         Assert.Equal(on, Get<BordelBar>("Bar").MonsterOn);
-        Run(1.7f);
+        Engine.Step(1.7f);
         Assert.True(eaten == null);
         Assert.Equal(on - 1, Get<BordelBar>("Bar").MonsterOn);
 
@@ -226,7 +230,18 @@ public class LevelTests : GameTest
         for (int i = 0; i < 3000 && spectre != null; i++) Engine.Step(Dt);
         Assert.True(spectre == null);
         Assert.DoesNotContain(Room(room), m => m.tag == "MOP");
-        Assert.Single(Enumerable.Range(2, 5).SelectMany(Room), m => m.name == "SpectreNoir(Clone)");
+        GameObject next = Enumerable.Range(2, 5).SelectMany(Room).Single(m => m.name == "SpectreNoir(Clone)");
+
+        // a spectre that crosses a room with no monster left lights its map point while inside only
+        Assert.Empty(Room(room));
+        next.transform.position = GameObject.Find("Spawner1Room1").transform.position;
+        Engine.Step(Dt);
+        Engine.Step(Dt);
+        Assert.Equal(1f, Get<CanvasGroup>("PointRoom" + room).alpha);
+        next.transform.position = GameObject.Find("Spawner1Room2").transform.position;
+        Engine.Step(Dt);
+        Engine.Step(Dt);
+        Assert.Equal(0f, Get<CanvasGroup>("PointRoom" + room).alpha);
     }
 
     [Fact]

@@ -45,7 +45,9 @@ public class SpellTests : GameTest
         StartLevel();
         GameObject sale = GameObject.Find("MO_Sale");
         MenaceBar bar = sale.GetComponent<MonsterOasisIA>().child.GetComponent<MenaceBar>();
-        bar.myMenace = 600;
+        bar.myMenace = bar.MenaceMax;
+        Run(0.1f);
+        Assert.True(sale.GetComponent<MonsterOasisIA>().angry);
         Open(sale);
         Assert.True(Parser.activeBool);
         Assert.True(Get<Canvas>("SymbolMemo").enabled);
@@ -64,11 +66,14 @@ public class SpellTests : GameTest
         Assert.Equal(1, Tasks.xpPurif);
         AssertClosed();
 
+        // a calm monster's menace goes down too, but it was never counted active: no score
         Open(sale);
         menace = bar.myMenace;
+        score = Score;
         Trace("Mutisme_1");
         Engine.Step(Dt);
         Assert.InRange(bar.myMenace, menace - 700 / 6f, menace - 700 / 6f + 5);
+        Assert.Equal(score, Score);
 
         Open(sale);
         Trace("Purification_1");
@@ -233,7 +238,8 @@ public class SpellTests : GameTest
         Assert.Equal(1, clock.TimeStamp);
         Host.Wait(0.2f);
         Assert.Equal(2, clock.TimeStamp);
-        Assert.NotEqual(Quaternion.identity.eulerAngles, Engine.FindAny("Clock_Needle").transform.rotation.eulerAngles);
+        // a quarter of the day, a quarter turn of the dial
+        Assert.Equal(-90f, Engine.FindAny("Clock_Needle").transform.rotation.eulerAngles.z, 0);
         while (clock.TimeSeconds > 119.9f) Engine.Step(Dt);
         Assert.Equal(3, clock.TimeStamp);
         while (clock.TimeSeconds > 59.9f) Engine.Step(Dt);

@@ -28,6 +28,13 @@ public class StoryTests : GameTest
         Host.Wait(0.1f);
     }
 
+    static void AssertBlinks(GameObject memo)
+    {
+        bool shown = memo.activeSelf;
+        Host.Wait(0.6f);
+        Assert.NotEqual(shown, memo.activeSelf);
+    }
+
     [Fact]
     public void StoryPlaysFromTheFirstLineToTheTitle()
     {
@@ -41,10 +48,17 @@ public class StoryTests : GameTest
         Assert.StartsWith("Ce n’est pas celui", Line);
         Trace("0,0 1,0 2,0 2,1 2,2 1,2 0,2 0,1 0,0");
         TapUntil(() => Step == 4 && Parser.activeBool, "farm asked");
+        // the memo of the symbol asked blinks, and is hidden once it is traced
+        GameObject memo1 = Engine.FindAny("MemoMutisme_1"), memo2 = Engine.FindAny("MemoMutisme_2");
+        AssertBlinks(memo1);
         Trace("1,0 1,1 1,2");
         Assert.Equal("Fais une deuxième fois le symbole carré.", Line);
         Trace("0,0 1,0 2,0 2,1 2,2 1,2 0,2 0,1 0,0");
+        Host.Wait(0.6f);
+        Assert.False(memo1.activeSelf);
         TapUntil(() => Parser.activeBool, "second symbol asked");
+        AssertBlinks(memo2);
+        Assert.True(memo1.activeSelf);
         Trace("1,0 1,1 1,2");
         Assert.StartsWith("C’est n’est pas ça", Line);
         Trace("1,0 2,1 1,2 0,1 1,0");

@@ -23,6 +23,13 @@ public class SymbolTests : GameTest
         Engine.Step(Dt);
     }
 
+    /// <summary>The grid's middle cell stands at the centre of its background.</summary>
+    static void AssertGridCentred()
+    {
+        Rect area = GameObject.Find("CodeBackground(Clone)").GetComponent<GUITexture>().GetScreenRect();
+        Assert.Equal(area.center, Scenes.Grid(new Vector2(1, 1)).GetComponent<GUITexture>().GetScreenRect().center);
+    }
+
     static int LinePoints
     {
         get { return ((System.Collections.Generic.List<Vector3>)typeof(LineDrawer).GetField("myLines", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Camera.main.GetComponent<LineDrawer>())).Count; }
@@ -34,6 +41,7 @@ public class SymbolTests : GameTest
         StartLevel();
         Host.Click("MO_Sale");
         Run(0.5f);
+        AssertGridCentred();
         for (int i = 0; i < Square.Length; i++)
         {
             Engine.mousePosition = Scenes.CellCenter(Square[i]);
@@ -123,6 +131,7 @@ public class SymbolTests : GameTest
     {
         Engine.Build(Scenes.Recorder);
         Engine.Step(Dt);
+        AssertGridCentred();
         Host.Draw(Cells("2,0 1,1 0,2"));
         Host.Run("type Test_Recorded");
         Host.Click("Clear");

@@ -188,6 +188,10 @@ public class TitleTests : GameTest
         Host.Click("Cube");
         Assert.Equal(0.49f, BordelBar.BarAmount, 4);
         Assert.False(Get<isTouch>("TouchMe").touch);
+        // another object of the same tag is not this one
+        Scenes.Obj("Other", null, 3, -3, tag: "Touchable").AddComponent<Collider>();
+        Host.Click("Other");
+        Assert.False(Get<isTouch>("TouchMe").touch);
 
         Host.Click("TouchMe");
         Assert.True(Get<isTouch>("TouchMe").touch);

@@ -129,7 +129,7 @@ public class TutorialStepTests : GameTest
         appear.isUI = true;
         appear.StartEvent();
         Assert.True(thing.activeSelf);
-        Assert.Equal(new Vector3(740 / 1280f, 500 / 800f, 0), thing.transform.position);
+        Assert.Equal(new Vector3(740, 500, 0), thing.transform.position);
         appear.isUI = false;
         appear.StartEvent();
         Assert.Equal(target.transform.position, thing.transform.position);
