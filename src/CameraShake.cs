@@ -20,6 +20,7 @@ public class CameraShake : MonoBehaviour {
 	public void Shake(float amplitude, float duration)
 	{
 		isShaking = true;
+		_amplitude = amplitude;
 
 		// CancelInvoke clears any pending StopShaking, so a new shake runs its full duration from
 		// now.
@@ -30,6 +31,7 @@ public class CameraShake : MonoBehaviour {
 	public void StopShaking()
 	{
 		isShaking = false;
+		transform.localPosition = initialPosition;
 	}
 
 	void Update()

@@ -7,8 +7,7 @@ public class DialogFadeOut : EventTutorial
     public float speed;
 
     /// <summary>
-    /// animTimer is never reset in StartEvent, so a second start of this step continues from where
-    /// the first one ended.
+    /// Reset in StartEvent, so each start of this step fades from the beginning.
     /// </summary>
     private float animTimer = 0f;
 
@@ -51,6 +50,7 @@ public class DialogFadeOut : EventTutorial
         imageToEffect.enabled = true;
         finish_ = false;
         toUpdate = true;
+        animTimer = 0f;
 
         start = imageToEffect.color;
         end = imageToEffect.color;

@@ -61,6 +61,7 @@ public class FinalRoomSymbolPuzzleEvent : EventTutorial {
         {
             if (Input.GetTouch(0).phase == TouchPhase.Ended)
             {
+                animString = false;
                 text.text = "Ce n’est pas ça, recommence. ";
             }
         }

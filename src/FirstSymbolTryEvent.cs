@@ -54,6 +54,7 @@ public class FirstSymbolTryEvent : EventTutorial {
 				NextEvent();
 			}
 			else {
+				animString = false;
 				text.text = "Ce n’est pas celui que je t’ai demandé de faire ! Réessaye ! ";
 			}
 		}

@@ -78,6 +78,7 @@ public class MenaceBar : MonoBehaviour
             // A new material is only made when the index changes, not every frame.
             if (currentIndex != index)
             {
+                Destroy(myMaterial);
                 myMaterial = new Material(textures[index]);
                 renderer.material = myMaterial;
                 currentIndex = index;

@@ -48,7 +48,9 @@ public class MenaceBarTutorial : MonoBehaviour {
 		}
 
 		if (currentIndex != currentMenaceIndex) {
-			// A new material copy is made on each change so the shared asset is never modified.
+			// A new material copy is made on each change so the shared asset is never modified;
+			// the copy it replaces is destroyed.
+			Destroy(myMaterial);
 			myMaterial = new Material (textures [currentMenaceIndex]);
 			renderer.material = myMaterial;
 			currentIndex = currentMenaceIndex;
@@ -62,6 +64,7 @@ public class MenaceBarTutorial : MonoBehaviour {
 		int currentMenaceIndex = (int)index;
 		
 		if (currentIndex != currentMenaceIndex) {
+			Destroy(myMaterial);
 			myMaterial = new Material (textures [currentMenaceIndex]);
 			renderer.material = myMaterial;
 			currentIndex = currentMenaceIndex;

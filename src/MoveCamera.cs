@@ -21,10 +21,12 @@ public class MoveCamera : EventTutorial
             Camera.main.transform.position = Vector3.Lerp(start.position, end.position, timer);
             timer += Time.deltaTime / speed;
 
-            // The step finishes by itself when the pan completes. Once the timer passes 1, the
-            // camera is no longer moved.
+            // The step finishes by itself when the pan completes, with the camera at the end.
             if (timer >= 1)
+            {
+                Camera.main.transform.position = end.position;
                 NextEvent();
+            }
         }
     }
 

@@ -12,11 +12,11 @@ public class PlayAnimOnObject : EventTutorial
     {
         if (!toUpdate)
             return;
-        // With loop set, the default clip is replayed whenever it stops, until StopEvent. animName
-        // is not used.
+        // With loop set, the clip named animName (the default clip when it is empty) is replayed
+        // whenever it stops, until StopEvent.
         if (loop && !anim.isPlaying)
         {
-            anim.Play();
+            if (string.IsNullOrEmpty(animName)) anim.Play(); else anim.Play(animName);
         }
     }
 
@@ -42,7 +42,7 @@ public class PlayAnimOnObject : EventTutorial
 
         // The animation plays after the children start, and the step finishes at once without
         // waiting for the clip.
-        anim.Play();
+        if (string.IsNullOrEmpty(animName)) anim.Play(); else anim.Play(animName);
         NextEvent();
     }
 

@@ -114,8 +114,8 @@ public class PresentationEvent : EventTutorial
         clock2.SetActive(true);
         animClockBool = true;
         timerClock = 0;
-        // Update already drives the growth through animClockBool.
-        StartCoroutine("animClock");
+        // Sets the clocks' first, small scale now; Update drives the growth through animClockBool.
+        animClock();
     }
 
     #region EventTutorial implementation

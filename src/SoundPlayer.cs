@@ -42,8 +42,8 @@ public class SoundPlayer : MonoBehaviour {
             {
                 AudioManager.StopSound("Music_Menu");
                 AudioManager.PlaySound("Music_Ingame");
-                // Each visit to scene 4 adds another repeating call, so returning to it stacks
-                // clock chimes every 60 seconds.
+                // Any earlier repeating call is cancelled, so one chime sounds every 60 seconds.
+                this.CancelInvoke("HourClock");
                 this.InvokeRepeating("HourClock", 00f, 60f);
             }
             else if(Application.loadedLevel == 0)

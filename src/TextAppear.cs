@@ -53,11 +53,12 @@ public class TextAppear : EventTutorial {
             // gives one character per frame.
             if(timer > printDelay)
             {
-                textBox.text += stringToDraw[index][indexString];
+                if (indexString < stringToDraw[index].Length)
+                    textBox.text += stringToDraw[index][indexString];
                 indexString++;
                 // Once the whole line is shown, typing stops and the character index resets for
                 // the next line.
-                if (indexString == stringToDraw[index].Length)
+                if (indexString >= stringToDraw[index].Length)
                 {
                     animString = false;
                     indexString = 0;
