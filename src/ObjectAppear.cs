@@ -38,8 +38,8 @@ public class ObjectAppear : EventTutorial
             {
                 // For UI targets, the world position is turned into the screen pixels that UI
                 // objects are placed in.
-                Vector3 viewport = Camera.main.WorldToScreenPoint(specificTarget.transform.position);
-                Vector3 newPos = new Vector3(viewport.x, viewport.y, 0f);
+                Vector3 screenPoint = Camera.main.WorldToScreenPoint(specificTarget.transform.position);
+                Vector3 newPos = new Vector3(screenPoint.x, screenPoint.y, 0f);
                 objectToAppear.transform.position = newPos;
             }
             else

@@ -51,41 +51,41 @@ public class SpectreIA : MonoBehaviour
         else
         {
             GetComponent<Animation>().Play("specter_move");
-            GameObject maNew = null;
-            GameObject[] objectsOP = GameObject.FindGameObjectsWithTag("MO");
-            GameObject[] objectsPM = GameObject.FindGameObjectsWithTag("ME");
+            GameObject closest = null;
+            GameObject[] objectsMO = GameObject.FindGameObjectsWithTag("MO");
+            GameObject[] objectsME = GameObject.FindGameObjectsWithTag("ME");
             // Nearest target over both MO and ME tags; with neither present the ghost stands
             // still.
             float closestDistance = float.MaxValue;
 
-            foreach (GameObject item in objectsOP)
+            foreach (GameObject item in objectsMO)
             {
-                float dST = Vector3.Distance(this.transform.position, item.transform.position);
-                if (maNew == null || dST < closestDistance)
+                float distance = Vector3.Distance(this.transform.position, item.transform.position);
+                if (closest == null || distance < closestDistance)
                 {
-                    closestDistance = dST;
-                    maNew = item;
+                    closestDistance = distance;
+                    closest = item;
                 }
           
             }
 
 
-            foreach (GameObject item in objectsPM)
+            foreach (GameObject item in objectsME)
             {
-                float dST = Vector3.Distance(this.transform.position, item.transform.position);
-                if (maNew == null || dST < closestDistance)
+                float distance = Vector3.Distance(this.transform.position, item.transform.position);
+                if (closest == null || distance < closestDistance)
                 {
-                    closestDistance = dST;
-                    maNew = item;
+                    closestDistance = distance;
+                    closest = item;
                 }
             }
-            if (maNew != null)
+            if (closest != null)
             {
-                this.transform.position = Vector3.MoveTowards(this.transform.position, maNew.transform.position, this.speed * Time.deltaTime * 0.01f);
+                this.transform.position = Vector3.MoveTowards(this.transform.position, closest.transform.position, this.speed * Time.deltaTime * 0.01f);
 
                 // Target height is replaced by the ghost's own so it turns only around the
                 // vertical axis.
-                Vector3 lookPos = new Vector3(maNew.transform.position.x, this.transform.position.y, maNew.transform.position.z);
+                Vector3 lookPos = new Vector3(closest.transform.position.x, this.transform.position.y, closest.transform.position.z);
                 this.transform.LookAt(lookPos);
             }
 
@@ -99,21 +99,21 @@ public class SpectreIA : MonoBehaviour
                 {
                     map = GameObject.Find("map");
                 }
-                GameObject[] objectsOP = GameObject.FindGameObjectsWithTag("MO");
-                GameObject[] objectsPM = GameObject.FindGameObjectsWithTag("ME");
+                GameObject[] objectsMO = GameObject.FindGameObjectsWithTag("MO");
+                GameObject[] objectsME = GameObject.FindGameObjectsWithTag("ME");
                 GameObject[] objectsSpectre = GameObject.FindGameObjectsWithTag("Spectre");
-                if (objectsOP != null)
+                if (objectsMO != null)
                 {
-                    foreach (GameObject item in objectsOP)
+                    foreach (GameObject item in objectsMO)
                     {
                         // Re-enables animations on all monsters and ghosts once the puzzle is
                         // solved.
                         item.GetComponent<Animation>().enabled = true;
                     }
                 }
-                if (objectsPM != null)
+                if (objectsME != null)
                 {
-                    foreach (GameObject item in objectsPM)
+                    foreach (GameObject item in objectsME)
                     {
                         item.GetComponent<Animation>().enabled = true;
                     }

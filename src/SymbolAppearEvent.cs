@@ -28,7 +28,7 @@ public class SymbolAppearEvent : EventTutorial
     float timerMemoAnim;
 
     bool timerAnim;
-    float timerTimerMemoAnim;
+    float timerTimerAnim;
 
     List<GameObject> buttons;
 
@@ -85,7 +85,7 @@ public class SymbolAppearEvent : EventTutorial
 
         timerButtonAnim += Time.deltaTime;
         timerMemoAnim += Time.deltaTime;
-        timerTimerMemoAnim += Time.deltaTime;
+        timerTimerAnim += Time.deltaTime;
     }
 
     public void NextEvent()
@@ -226,11 +226,11 @@ public class SymbolAppearEvent : EventTutorial
 
     public void PlayTimerAnim()
     {
-        if (timerTimerMemoAnim > 0.5f)
+        if (timerTimerAnim > 0.5f)
         {
             clockSym.SetActive(!clockSym.activeSelf);
             clockSymTick.SetActive(!clockSymTick.activeSelf);
-            timerTimerMemoAnim = 0;
+            timerTimerAnim = 0;
         }
     }
 
