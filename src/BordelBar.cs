@@ -58,10 +58,10 @@ public class BordelBar : MonoBehaviour
 		}
 
 		// A failed symbol costs MonsterStop × 0.01 (0.1 by default) only when neither the current
-		// nor the last task type is 3.
-		if (GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().Type != 3 && GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolParserWindows>().isSymbolFailed)   
+		// nor the last task type is the puzzle.
+		if (GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().Type != (int)SymbolTaskType.PUZZLE && GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolParserWindows>().isSymbolFailed)   
 		{
-			if (GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().LastType != 3)
+			if (GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().LastType != (int)SymbolTaskType.PUZZLE)
 			{
 				GameObject.FindGameObjectWithTag("RedScreen").GetComponent<RedScreen>().SymbolFail();
 				BordelUp();

@@ -138,7 +138,7 @@ public class MonsterEtrangerIA : MonoBehaviour {
 		if (ClickOnRoom.mapOn == false && GameObject.FindGameObjectWithTag ("symbolMeca").GetComponent<SymbolParserWindows>().activeBool == false) {
 			Debug.Log ("     NbSymbolEnterded : " + GameObject.Find ("SymbolMecanichs").GetComponent<SymbolTaskManager> ().NbSymbolEntered);
 			GameObject.FindGameObjectWithTag ("symbolMeca").GetComponent<SymbolParserWindows>().OnActive (true);
-			GameObject.FindGameObjectWithTag ("symbolMeca").GetComponent<SymbolTaskManager>().SetType(2);
+			GameObject.FindGameObjectWithTag ("symbolMeca").GetComponent<SymbolTaskManager>().SetType((int)SymbolTaskType.COMB_LVL2);
 			GameObject.FindGameObjectWithTag ("symbolMeca").GetComponent<SymbolTaskManager>().ActiveSymbolTaskManager(gameObject);
 			// Order matters: the window is opened and the task bound to this object before the
 			// mode and memo are set.

@@ -534,7 +534,7 @@ public class MonsterOasisIA : MonoBehaviour {
 
                 GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolParserWindows>().OnActive(true);
 
-                GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().SetType(1);
+                GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().SetType((int)SymbolTaskType.COMB);
 
                 GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().ActiveSymbolTaskManager(gameObject);
 

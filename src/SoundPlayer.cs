@@ -44,7 +44,7 @@ public class SoundPlayer : MonoBehaviour {
                 AudioManager.PlaySound("Music_Ingame");
                 // Any earlier repeating call is cancelled, so one chime sounds every 60 seconds.
                 this.CancelInvoke("HourClock");
-                this.InvokeRepeating("HourClock", 00f, 60f);
+                this.InvokeRepeating("HourClock", 0f, 60f);
             }
             else if(Application.loadedLevel == 0)
             {

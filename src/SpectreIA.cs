@@ -190,8 +190,7 @@ public class SpectreIA : MonoBehaviour
         {
             GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolParserWindows>().OnActive(true);
             GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().ActiveSymbolTaskManager(gameObject);
-            // Type 3 selects the puzzle variant used for ghosts.
-            GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().SetType(3);
+            GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolTaskManager>().SetType((int)SymbolTaskType.PUZZLE);
             GameObject.FindGameObjectWithTag("symbolMeca").GetComponent<SymbolParserWindows>().SetMode();
             map.SetActive(false);
             win = false;

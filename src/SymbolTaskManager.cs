@@ -97,7 +97,7 @@ public class SymbolTaskManager : MonoBehaviour
 		{
 			return;		//SI LE MEMO NEST PAS OUVERT ON RETURN POUR NE PAS TIMER
 		}
-		if (Type == 1 || Type == 3)
+		if (Type == (int)SymbolTaskType.COMB || Type == (int)SymbolTaskType.PUZZLE)
 		{
 			if (lastClickedMonster.GetComponent<MonsterOasisIA>() != null)
 			{
@@ -1143,7 +1143,7 @@ public class SymbolTaskManager : MonoBehaviour
 		// deactivated.
 		foreach (GameObject Button in Buttons)
 		{
-			if (Type == 1 || Type == 3)
+			if (Type == (int)SymbolTaskType.COMB || Type == (int)SymbolTaskType.PUZZLE)
 			{
 
 				if (lastClickedMonster != null && lastClickedMonster.GetComponent<MonsterOasisIA>() != null)
