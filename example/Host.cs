@@ -52,7 +52,8 @@ public static class Host
         for (float t = 0; t < seconds - 1e-4f; t += Dt) Engine.Step(Dt);
     }
 
-    static void Touch(TouchPhase phase, Vector2 position)
+    /// <summary>One frame with a single touch in that phase at that screen point.</summary>
+    public static void Touch(TouchPhase phase, Vector2 position)
     {
         Engine.touches.Clear();
         Engine.touches.Add(new Touch { phase = phase, position = position });

@@ -24,14 +24,14 @@ public class EngineTests : GameTest
         });
         Engine.LoadScene(2);
 
-        Tap();
+        Host.Run("tap");
         Assert.False(first.isFinish);
-        Run(1f);
-        Tap();
+        Host.Wait(1f);
+        Host.Run("tap");
         Assert.True(first.isFinish);
         Engine.Step(Dt);
         Assert.False(first.enabled);
-        Tap();
+        Host.Run("tap");
         Assert.True(second.isFinish);
         Assert.Equal(2, Application.loadedLevel);
         Engine.Step(Dt);

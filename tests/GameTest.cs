@@ -59,18 +59,6 @@ public abstract class GameTest
     protected static Spawning Spawner { get { return Get<Spawning>("SpawnController"); } }
     protected static List<GameObject> Room(int r) { return (List<GameObject>)typeof(Spawning).GetField("MonsterList" + r).GetValue(Spawner); }
 
-    protected static void Run(float seconds)
-    {
-        for (float t = 0; t < seconds - 1e-4f; t += Dt) Engine.Step(Dt);
-    }
-
-    protected static void Tap()
-    {
-        Engine.touches.Add(new Touch { phase = TouchPhase.Began });
-        Engine.Step(Dt);
-        Engine.touches.Clear();
-    }
-
     protected static GameObject Make(string name, Transform parent = null)
     {
         GameObject go = new GameObject(name);

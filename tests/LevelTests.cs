@@ -87,7 +87,7 @@ public class LevelTests : GameTest
         Tasks.freezeAgi = true;
         while (Clock > 240 - 44.9f) Engine.Step(Dt);
         Assert.Equal(0, Clones("MEP"));
-        Run(0.2f);
+        Host.Wait(0.2f);
         Assert.Equal(1, Clones("MEP"));
         Assert.Equal(1, Enumerable.Range(1, 6).Count(r => Room(r).Any(m => m.name == "MEP(Clone)")));
 
@@ -101,9 +101,9 @@ public class LevelTests : GameTest
         Assert.Equal(1, Spawner.SpectreSpawned);
         GameObject exclamation = GameObject.Find("Exclamation(Clone)");
         Assert.Equal(GameObject.Find("RedScreen").transform.position, exclamation.transform.position);
-        Run(0.9f);
+        Host.Wait(0.9f);
         Assert.Equal(GameObject.Find("RedScreen").transform.position, exclamation.transform.position);
-        Run(3f);
+        Host.Wait(3f);
         Assert.True(exclamation == null);
 
         Spawner.MonstreOasisActifsEtEtranger = 7;
@@ -117,7 +117,7 @@ public class LevelTests : GameTest
         int foreign = Clones("MEP");
         Host.Click(Room(calm).First(m => m.tag == "MOP").transform.GetChild(0).gameObject);
         Assert.True(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
-        Run(2f);
+        Host.Wait(2f);
         Assert.Equal(foreign, Clones("MEP"));
     }
 
@@ -136,20 +136,20 @@ public class LevelTests : GameTest
         float on = Get<BordelBar>("Bar").MonsterOn;
         Assert.Equal(0f, Get<CanvasGroup>("RedRoom4").alpha);
         bar.myMenace = bar.MenaceMax;
-        Run(0.1f);
+        Host.Wait(0.1f);
         Assert.True(monster.angry);
         Assert.Equal("Menace4", bar.renderer.material.name);
         Assert.Equal(active + 1, Spawner.MonstreOasisActifs);
         Assert.Equal(on + 1, Get<BordelBar>("Bar").MonsterOn);
         Assert.Equal(0.3f, Get<CanvasGroup>("RedRoom4").alpha);
-        Run(1f);
+        Host.Wait(1f);
         Assert.Equal(active + 1, Spawner.MonstreOasisActifs);
         // an angry monster turns about its spot
         Assert.NotEqual(mop.transform.position.x, monster.transform.position.x);
         Assert.InRange(Vector3.Distance(mop.transform.position, monster.transform.position), 0.01f, 2f);
 
         float amount = BordelBar.BarAmount;
-        Run(1f);
+        Host.Wait(1f);
         Assert.True(BordelBar.BarAmount > amount);
         Get<BordelBar>("Bar").MonsterOn = 0;
         amount = BordelBar.BarAmount;
@@ -161,7 +161,7 @@ public class LevelTests : GameTest
         Get<BordelBar>("Bar").MonsterOn = 3;
         BordelBar.BarAmount = 0.9999f;
         FabricManager.Instance.PostEvent("Oasis");
-        Run(0.1f);
+        Host.Wait(0.1f);
         Assert.Equal(8, Application.loadedLevel);
         Assert.Equal(300, Get<ScoreSave>("ScoreSave").scoreLevel1);
         Assert.DoesNotContain("Oasis", FabricManager.Instance.playing);
@@ -199,7 +199,7 @@ public class LevelTests : GameTest
         Assert.Equal(prey.GetComponentInChildren<MenaceBar>().MenaceMax, prey.GetComponentInChildren<MenaceBar>().myMenace);
 
         Vector3 start = spectre.transform.position;
-        Run(1f);
+        Host.Wait(1f);
         Assert.Equal(spectre.GetComponent<SpectreIA>().speed * 0.01f, Vector3.Distance(start, spectre.transform.position), 1);
 
         float on = Get<BordelBar>("Bar").MonsterOn;
@@ -207,7 +207,7 @@ public class LevelTests : GameTest
         Assert.Contains("Spirit_Eat", FabricManager.Instance.posted);
         GameObject eaten = GameObject.FindGameObjectsWithTag("MO").Single(m => m.GetComponent<MonsterIA>().ToDestroy);
         GameObject eatenParent = eaten.GetComponent<MonsterIA>().parent;
-        Run(3.1f);
+        Host.Wait(3.1f);
         Assert.DoesNotContain(eatenParent, Enumerable.Range(1, 6).SelectMany(Room));
         Assert.Equal("monster_all_death", eaten.GetComponent<Animation>().playingClip);
         Assert.Equal(on, Get<BordelBar>("Bar").MonsterOn);
@@ -221,7 +221,7 @@ public class LevelTests : GameTest
         Host.Click(Room(room).First(m => m.tag == "MOP").transform.GetChild(0).gameObject);
         Assert.False(Get<SymbolParserWindows>("SymbolMecanichs").activeBool);
         Assert.NotEqual(camera, Camera.main.transform.localPosition);
-        Run(0.6f);
+        Host.Wait(0.6f);
         camera = Camera.main.transform.localPosition;
         Engine.Step(Dt);
         Assert.Equal(camera, Camera.main.transform.localPosition);
@@ -264,7 +264,7 @@ public class LevelTests : GameTest
             Enumerable.Range(1, 3).Select(i => GameObject.Find("ObjectifSecondaire" + i).GetComponent<Text>().text));
         float menace = Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace;
         float amount = BordelBar.BarAmount;
-        Run(1f);
+        Host.Wait(1f);
         Assert.Equal(menace, Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace);
         Assert.Equal(amount, BordelBar.BarAmount);
 
@@ -277,7 +277,7 @@ public class LevelTests : GameTest
         Assert.NotNull(GameObject.Find("PauseButton"));
         Assert.Null(GameObject.Find("PauseCanvas"));
         Assert.Null(GameObject.Find("ObjectifSecondaire1"));
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.True(Room(1)[0].GetComponentInChildren<MenaceBar>().myMenace > menace);
     }
 }

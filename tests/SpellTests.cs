@@ -46,7 +46,7 @@ public class SpellTests : GameTest
         GameObject sale = GameObject.Find("MO_Sale");
         MenaceBar bar = sale.GetComponent<MonsterOasisIA>().child.GetComponent<MenaceBar>();
         bar.myMenace = bar.MenaceMax;
-        Run(0.1f);
+        Host.Wait(0.1f);
         Assert.True(sale.GetComponent<MonsterOasisIA>().angry);
         Open(sale);
         Assert.True(Parser.activeBool);

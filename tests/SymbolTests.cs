@@ -17,10 +17,8 @@ public class SymbolTests : GameTest
 
     static void Touch(TouchPhase phase, Vector2 cell)
     {
-        Engine.touches.Clear();
         Vector3 p = Scenes.CellCenter(cell);
-        Engine.touches.Add(new Touch { phase = phase, position = new Vector2(p.x, p.y) });
-        Engine.Step(Dt);
+        Host.Touch(phase, new Vector2(p.x, p.y));
     }
 
     /// <summary>The grid's middle cell stands at the centre of its background.</summary>
@@ -40,7 +38,7 @@ public class SymbolTests : GameTest
     {
         StartLevel();
         Host.Click("MO_Sale");
-        Run(0.5f);
+        Host.Wait(0.5f);
         AssertGridCentred();
         for (int i = 0; i < Square.Length; i++)
         {
@@ -56,7 +54,7 @@ public class SymbolTests : GameTest
         Assert.Equal(1, Tasks.xpMutisme);
 
         Host.Click("MO_Sale");
-        Run(0.5f);
+        Host.Wait(0.5f);
         Get<SymbolParserWindows>("SymbolMecanichs").inputs = SymbolParserWindows.InputTarget.ANDROID;
         Touch(TouchPhase.Began, Square[0]);
         for (int i = 1; i < Square.Length; i++) Touch(TouchPhase.Moved, Square[i]);
@@ -64,7 +62,7 @@ public class SymbolTests : GameTest
         Assert.Equal(2, Tasks.xpMutisme);
 
         Host.Click("MO_Sale");
-        Run(0.5f);
+        Host.Wait(0.5f);
         Touch(TouchPhase.Began, new Vector2(0, 0));
         Touch(TouchPhase.Moved, new Vector2(1, 0));
         Touch(TouchPhase.Ended, new Vector2(1, 0));
@@ -80,7 +78,7 @@ public class SymbolTests : GameTest
     {
         SymbolParserTutorial parser = TutorialGrid();
         parser.OnActive(true);
-        Run(0.6f);
+        Host.Wait(0.6f);
         Host.Draw(Cells("0,1 1,1 2,1"));
         Assert.True(parser.isMatching);
         Assert.Equal("Gavage_1", parser.MatchingSymbol);
@@ -106,10 +104,10 @@ public class SymbolTests : GameTest
         drawer.LaunchSymbol("Gavage_2");
         Engine.Step(Dt);
         int first = LinePoints;
-        Run(0.3f);
+        Host.Wait(0.3f);
         Assert.True(LinePoints > first);
         Assert.True(Tasks.Freeze);
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.False(Tasks.Freeze);
         Assert.Equal(0, LinePoints);
     }
@@ -120,9 +118,9 @@ public class SymbolTests : GameTest
         TutorialGrid().OnActive(true);
         SymbolTutorialDrawerTutorial drawer = Get<SymbolTutorialDrawerTutorial>("SymbolParser");
         drawer.LaunchSymbol("Gavage_2");
-        Run(0.3f);
+        Host.Wait(0.3f);
         Assert.True(LinePoints > 0);
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.Equal(0, LinePoints);
     }
 
@@ -147,7 +145,7 @@ public class SymbolTests : GameTest
             Scenes.Register();
             SymbolParserTutorial parser = TutorialGrid();
             parser.OnActive(true);
-            Run(0.6f);
+            Host.Wait(0.6f);
             Host.Draw(Cells("2,2 1,1 0,0"));
             Assert.Equal("Test_Recorded", parser.MatchingSymbol);
         }

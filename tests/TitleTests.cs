@@ -19,7 +19,7 @@ public class TitleTests : GameTest
         Engine.Step(Dt);
         Assert.Equal(0, Application.loadedLevel);
 
-        Run(2f);
+        Host.Wait(2f);
         int clips = MenuClips;
         Host.Click("Credits");
         Assert.Equal(1, Application.loadedLevel);
@@ -43,11 +43,11 @@ public class TitleTests : GameTest
     public void TouchPromptBlinksUntilATouchRevealsTheMenu()
     {
         StartTitle();
-        Run(1.4f);
+        Host.Wait(1.4f);
         Assert.Equal(1f, Alpha("Touch"));
-        Run(0.2f);
+        Host.Wait(0.2f);
         Assert.Equal(0f, Alpha("Touch"));
-        Run(0.4f);
+        Host.Wait(0.4f);
         Assert.Equal(1f, Alpha("Touch"));
 
         float titleX = GameObject.Find("Titre").transform.position.x;
@@ -98,7 +98,7 @@ public class TitleTests : GameTest
         Host.Click("TouchPad");
         Host.Click("Level 1");
         Assert.Equal(0f, Alpha("Fenetre"));
-        Run(2f);
+        Host.Wait(2f);
         Host.Click("Continue");
         Host.Click("Level 1");
         Assert.Equal("4321", Get<Text>("Score").text);
@@ -143,7 +143,7 @@ public class TitleTests : GameTest
         Engine.LoadScene(4);
         Engine.Step(Dt);
         Assert.Single(FabricManager.Instance.posted, "Clock");
-        Run(60f);
+        Host.Wait(60f);
         Assert.Equal(2, FabricManager.Instance.posted.Count(e => e == "Clock"));
         Engine.LoadScene(8);
         Engine.Step(Dt);
@@ -175,7 +175,7 @@ public class TitleTests : GameTest
     public void DebugHelpersAnswerClicksAndTouches()
     {
         Engine.Build(Scenes.DebugHelpers);
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.Matches(@"^\d+\.\d ms \(\d+ fps\)$", GUI.labels.Single());
         Assert.Equal(Color.green, Get<Renderer>("Monster").material.color);
         Assert.NotNull(Get<Monsters>("Monster").bordelbar);

@@ -50,18 +50,18 @@ public class TutorialStepTests : GameTest
             basic.printDelay = 0.1f;
             manager.events = new List<EventTutorial> { appear, swap, basic };
         });
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.Equal(0.5f, fade.color.a, 1);
-        Run(1f);
+        Host.Wait(1f);
         Assert.Equal(0f, fade.color.a);
         Assert.Equal("", text.text);
 
-        Run(0.8f);
+        Host.Wait(0.8f);
         Assert.True(appear.imageToAppear.enabled);
         Assert.Equal("Hi", text.text);
         Tap();
         Assert.Equal("Hi!", text.text);
-        Run(0.35f);
+        Host.Wait(0.35f);
         Assert.False(blinking.activeSelf);
         Tap(2);
         Assert.Equal("Yo", text.text);
@@ -70,14 +70,14 @@ public class TutorialStepTests : GameTest
         Assert.False(text.enabled);
         Assert.True(blinking.activeSelf);
 
-        Run(0.45f);
+        Host.Wait(0.45f);
         Assert.False(swapped.activeSelf);
-        Run(1.5f);
+        Host.Wait(1.5f);
         Assert.Equal(3, swap.nbSwap);
         Assert.Equal("Bye", text.text);
         Tap();
         Assert.True(swapped.activeSelf);
-        Run(0.4f);
+        Host.Wait(0.4f);
         Assert.Equal("Mon", text.text);
         Tap(2);
         Engine.Step(Dt);
@@ -105,9 +105,9 @@ public class TutorialStepTests : GameTest
         effect.imageToEffect = image;
         effect.speed = 1;
         effect.StartEvent();
-        Run(1f);
+        Host.Wait(1f);
         Assert.Equal(0.2f, image.color.a, 1);
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.Equal(0.6f, image.color.a, 1);
         effect.StopEvent();
         Assert.Equal(Color.white, image.color);
@@ -115,9 +115,9 @@ public class TutorialStepTests : GameTest
         fadeOut.imageToEffect = image;
         fadeOut.speed = 1;
         fadeOut.StartEvent();
-        Run(0.5f);
+        Host.Wait(0.5f);
         Assert.False(fadeOut.isFinish);
-        Run(0.6f);
+        Host.Wait(0.6f);
         Assert.True(fadeOut.isFinish);
         Assert.Equal(0f, image.color.a);
 
@@ -158,10 +158,10 @@ public class TutorialStepTests : GameTest
         play.StartEvent();
         Assert.True(anim.isPlaying);
         Assert.True(play.isFinish);
-        Run(1.5f);
+        Host.Wait(1.5f);
         Assert.True(anim.isPlaying);
         play.StopEvent();
-        Run(1.5f);
+        Host.Wait(1.5f);
         Assert.False(anim.isPlaying);
 
         MoveCamera move = AddStep<MoveCamera>("Move");
@@ -169,10 +169,10 @@ public class TutorialStepTests : GameTest
         move.end = Scenes.Obj("To", null, 20, 0, -10).transform;
         move.speed = 2;
         move.StartEvent();
-        Run(1f);
+        Host.Wait(1f);
         Assert.Equal(10f, cam.transform.position.x, 0);
         Assert.False(move.isFinish);
-        Run(1.1f);
+        Host.Wait(1.1f);
         Assert.True(move.isFinish);
         Assert.Equal(20f, cam.transform.position.x, 3);
     }
@@ -211,12 +211,12 @@ public class TutorialStepTests : GameTest
         symbol.failMessage = "Non";
         symbol.StartEvent();
         parser.OnActive(true);
-        Run(0.6f);
+        Host.Wait(0.6f);
         Fabric.FabricManager.Instance.posted.Clear();
         Host.Run("draw 1,0 1,1 1,2");
         Assert.Equal("Non", box.text);
         Assert.False(symbol.isFinish);
-        Run(0.2f);
+        Host.Wait(0.2f);
         Host.Run("draw 0,1 1,1 2,1");
         Assert.True(symbol.isFinish);
         Assert.Single(Fabric.FabricManager.Instance.posted, "Symbol_Loose");
@@ -230,7 +230,7 @@ public class TutorialStepTests : GameTest
         puzzle.StartEvent();
         Host.Run("draw 0,2 1,1 2,0");
         Assert.False(puzzle.isFinish);
-        Run(10f);
+        Host.Wait(10f);
         Assert.Equal("Trop tard", box.text);
         Engine.mousePosition = Scenes.CellCenter(new Vector2(0, 2));
         Engine.mouseHeld = true;
@@ -263,7 +263,7 @@ public class TutorialStepTests : GameTest
         effect.parser = parser.gameObject;
         effect.speed = 1;
         effect.StartEvent();
-        Run(0.3f);
+        Host.Wait(0.3f);
         Assert.InRange(cell.color.a, 0.2f, 0.9f);
         effect.StopEvent();
 
@@ -272,7 +272,7 @@ public class TutorialStepTests : GameTest
         blink.coord = new Vector2(2, 1);
         blink.speed = 0.2f;
         blink.StartEvent();
-        Run(0.25f);
+        Host.Wait(0.25f);
         Assert.False(cell.gameObject.activeSelf);
         Assert.True(parser.getButton(new Vector2(1, 1)).activeSelf);
         blink.StopEvent();
