@@ -185,7 +185,7 @@ public static partial class Scenes
         MenaceBar menace = bar.AddComponent<MenaceBar>();
         menace.MenaceMax = menaceMax;
         menace.textures = new List<Material>();
-        for (int i = 0; i < 5; i++) menace.textures.Add(Art2("Menace" + i));
+        for (int i = 0; i < 5; i++) menace.textures.Add(MaterialArt("Menace" + i));
         mop.AddComponent<AngryScript>().Child = mo;
         MonsterOasisIA ia = mo.AddComponent<MonsterOasisIA>();
         ia.parent = mop;
@@ -198,5 +198,5 @@ public static partial class Scenes
         return Engine.MakePrefab(mop);
     }
 
-    static Material Art2(string name) { Material m = new Material(name); m.name = name; return m; }
+    static Material MaterialArt(string name) { Material m = new Material(name); m.name = name; return m; }
 }

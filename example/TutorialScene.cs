@@ -42,7 +42,7 @@ public static partial class Scenes
         MenaceBarTutorial menace = bar.AddComponent<MenaceBarTutorial>();
         menace.MenaceMax = 600;
         menace.textures = new List<Material>();
-        for (int i = 0; i < 5; i++) menace.textures.Add(Art2("Menace" + i));
+        for (int i = 0; i < 5; i++) menace.textures.Add(MaterialArt("Menace" + i));
         GameObject[] kinds = { Obj("Bruyant", canvas, active: false), Obj("Agite", canvas, active: false), Obj("Sale", canvas, active: false), Obj("Goinfre", canvas, active: false) };
         GameObject foreign = Obj("MonstreEtranger", null, RoomCenter(2).x, 0, active: false);
         GameObject spectre = Obj("Spectre", null, RoomCenter(3).x, RoomCenter(3).y, active: false);
@@ -110,7 +110,7 @@ public static partial class Scenes
         cube.AddComponent<Collider>();
         cube.AddComponent<Cube>();
         GameObject monster = Obj("Monster", null, 0, 2, tag: "Monster");
-        monster.AddComponent<Renderer>().material = Art2("monster");
+        monster.AddComponent<Renderer>().material = MaterialArt("monster");
         monster.AddComponent<Monsters>();
         monster.AddComponent<MonsterState>();
         GameObject touch = Obj("TouchMe", null, 3, 0, tag: "Touchable");

@@ -30,7 +30,6 @@ namespace UnityEngine.UI
         }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
         public Image image { get { return GetComponent<Image>(); } }
-        public bool interactable = true;
         internal override void OnCloned() { onClick = new ButtonClickedEvent(); }
     }
 
